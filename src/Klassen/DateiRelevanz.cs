@@ -1,0 +1,12 @@
+namespace SyncIt.Klassen
+{
+  /// <summary>
+  /// Alle is zero and therefore the default value for any unassigned field of this type.
+  /// </summary>
+  public enum DateiRelevanz
+    {
+      Alle,
+      Positiv,
+      Negativ
+    }
+}
