@@ -1543,10 +1543,16 @@ namespace SyncIt.Formulare
         }
 
         /// <summary>
-        /// Adds the checked items to the operation statistics and updates the display.
+        /// Recounts the four action counters from the checked items and shows the status line of
+        /// the mode that ran. The error counters stay as the run left them.
         /// </summary>
         private void AnzahlNeuBerechnen()
         {
+            this.ergebnisAnzahl.Erzeugt = 0;
+            this.ergebnisAnzahl.Kopiert = 0;
+            this.ergebnisAnzahl.Geloescht = 0;
+            this.ergebnisAnzahl.Touched = 0;
+
             // Only checked entries with an action tag are counted.
             foreach (ListViewItem listViewItem in this.listViewErgebnisse.Items)
             {
@@ -1561,7 +1567,7 @@ namespace SyncIt.Formulare
                 }
             }
 
-            this.AnzeigeSetzen(true);
+            this.AnzeigeSetzen(this.issNurVorschau);
         }
 
         /// <summary>
@@ -2473,13 +2479,19 @@ namespace SyncIt.Formulare
         {
             try
             {
-                // Only UnauthorizedAccessException counts as denied; other exceptions reach the
-                // catch in OrdnerVerarbeiten.
+                // Only UnauthorizedAccessException counts as denied. Where the platform cannot read
+                // access lists (Mono), the folder counts as accessible and a real failure is
+                // reported by the copy's own catches; other exceptions reach the catch in
+                // OrdnerVerarbeiten.
                 return new DirectoryInfo(ordner).GetAccessControl() != null;
             }
             catch (UnauthorizedAccessException)
             {
                 return false;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                return true;
             }
         }
         
@@ -2545,7 +2557,7 @@ namespace SyncIt.Formulare
                 }
 
                 // löschen
-                if (this.job.RichtungsArt == Klassen.Richtung.ZielInQuelle && this.job.Synchronisierungsart == Klassen.Synchronisierungsart.ImZielLoeschen)
+                if (this.job.RichtungsArt == Klassen.Richtung.ZielInQuelle && this.job.Synchronisierungsart == Klassen.Synchronisierungsart.ÜberschussLoeschen)
                 {
                     if (!Directory.Exists(zielordner))
                     {
@@ -2792,7 +2804,7 @@ namespace SyncIt.Formulare
                     return;
                 }
 
-                if (this.job.RichtungsArt == Klassen.Richtung.ZielInQuelle && this.job.Synchronisierungsart == Klassen.Synchronisierungsart.ImZielLoeschen && !this.IstDateiVorhanden(zieldatei))
+                if (this.job.RichtungsArt == Klassen.Richtung.ZielInQuelle && this.job.Synchronisierungsart == Klassen.Synchronisierungsart.ÜberschussLoeschen && !this.IstDateiVorhanden(zieldatei))
                 {
                     var info = new Klassen.AktionInfo { Quelle = quelldatei, Ziel = zieldatei, Richtung = this.job.Richtung, Job = this.job };
                     Klassen.Dateioperationen.DateiLoeschen(info, this.ergebnisAnzahl);
