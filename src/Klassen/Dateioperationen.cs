@@ -308,11 +308,11 @@ namespace SyncIt.Klassen
             if (qDatum.Year != zDatum.Year || qDatum.Month != zDatum.Month || qDatum.Day != zDatum.Day)
             {
                 if (DaylightCheck(job, infoZiel, infoQuelle, diff))
-                    return true;
+                    return false;   // schon okay
             }
             // Kommt das von der Sommerzeitumstellung?
             if (DaylightCheck(job, infoZiel, infoQuelle, diff))
-                return true;
+                return false;   // schon okay
             // Toleranz is in seconds: with Toleranz 2 a difference of 2 s is still okay, 3 s is
             // not.
             if (Math.Abs(diff.Hours) == 0 && Math.Abs(diff.Minutes) == 0 && Math.Abs(diff.Seconds) <= job.Toleranz)

@@ -1,0 +1,149 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SyncIt.Formulare;
+using SyncIt.Klassen;
+using Xunit;
+
+namespace SyncIt.Tests
+{
+    /// <summary>
+    /// The rules of FormJob that the new and edit jobs rest on.
+    /// </summary>
+    public class JobDialogTests
+    {
+        private static FormJob Dialog(Job job)
+        {
+            var dialog = new FormJob(job, Sprachen.Deutsch);
+            dialog.Show();
+            return dialog;
+        }
+
+        private static void Warte(FormJob dialog) => Ui.Warte(() =>
+            Ui.Feld<TextBox>(dialog, "textBoxQuelle").Enabled
+            && Ui.Feld<BackgroundWorker>(dialog, "backgroundWorker")?.IsBusy != true
+            && Ui.Feld<BackgroundWorker>(dialog, "backgroundWorkerAusnahmen")?.IsBusy != true);
+
+        [Fact]
+        public void OkNurMitNameUndGetrenntenVorhandenenOrdnernUndTypenliste()
+        {
+            using var umgebung = new Umgebung();
+            Ui.Lauf(() =>
+            {
+                var dialog = Dialog(new Job { Ausschluss = [] });
+                var ok = Ui.Feld<Knopf>(dialog, "knopfOk");
+                var name = Ui.Feld<TextBox>(dialog, "textBoxBezeichnung");
+                var quelle = Ui.Feld<TextBox>(dialog, "textBoxQuelle");
+                var ziel = Ui.Feld<TextBox>(dialog, "textBoxZiel");
+                quelle.Text = umgebung.Quelle;
+                ziel.Text = umgebung.Ziel;
+                Assert.False(ok.Enabled);
+                name.Text = "Job";
+                Assert.True(ok.Enabled);
+
+                ziel.Text = umgebung.Quelle;
+                Assert.False(ok.Enabled);
+                ziel.Text = Directory.CreateDirectory(Path.Combine(umgebung.Quelle, "unter")).FullName;
+                Assert.False(ok.Enabled);
+                ziel.Text = umgebung.Ziel + "-fehlt";
+                Assert.False(ok.Enabled);
+                ziel.Text = umgebung.Ziel;
+                Assert.True(ok.Enabled);
+
+                Ui.Feld<RadioButton>(dialog, "radioDateiPositiv").Checked = true;
+                Assert.False(ok.Enabled);
+                Ui.Feld<TextBox>(dialog, "textBoxDateifilterPositiv").Text = "TXT, jpg";
+                Assert.True(ok.Enabled);
+                Assert.Equal(new[] { "txt", "jpg" }, dialog.Job.DateifilterListePositiv);
+                Ui.Feld<RadioButton>(dialog, "radioDateiNegativ").Checked = true;
+                Assert.False(ok.Enabled);
+            });
+        }
+
+        [Fact]
+        public void TouchSperrtUeberschussToleranzUndSommerzeitUndZurueckKommtDerLetzteModus()
+        {
+            using var umgebung = new Umgebung();
+            var job = umgebung.Job(Synchronisierungsart.Ignorieren);
+            job.Toleranz = 5;
+            Ui.Lauf(() =>
+            {
+                var dialog = Dialog(job);
+                string[] gesperrt = ["radioZielLoeschen", "radioInQuelleKopieren", "radioIgnorieren", "checkToleranz", "textBoxSekunden", "checkBoxDaylight"];
+                Assert.True(Ui.Feld<RadioButton>(dialog, "radioIgnorieren").Checked);
+                Assert.False(Ui.Feld<CheckBox>(dialog, "checkGroesse").Enabled);
+
+                Ui.Feld<RadioButton>(dialog, "radioTouch").Checked = true;
+                Assert.All(gesperrt, n => Assert.False(Ui.Feld<Control>(dialog, n).Enabled));
+                Assert.True(Ui.Feld<CheckBox>(dialog, "checkGroesse").Checked);
+                Assert.Equal((Synchronisierungsart.Touch, 0, true), (dialog.Job.Synchronisierungsart, dialog.Job.Toleranz, dialog.Job.Groesse));
+
+                Ui.Feld<RadioButton>(dialog, "radioSync").Checked = true;
+                Assert.True(Ui.Feld<RadioButton>(dialog, "radioIgnorieren").Checked);
+                Assert.Equal((Synchronisierungsart.Ignorieren, false), (dialog.Job.Synchronisierungsart, dialog.Job.Groesse));
+                Assert.True(Ui.Feld<RadioButton>(dialog, "radioZielLoeschen").Enabled);
+                Assert.True(Ui.Feld<CheckBox>(dialog, "checkToleranz").Enabled);
+            });
+        }
+
+        [Fact]
+        public void SekundenNehmenNurZiffernUndFallenAufNull()
+        {
+            using var umgebung = new Umgebung();
+            Ui.Lauf(() =>
+            {
+                var dialog = Dialog(umgebung.Job());
+                var sekunden = Ui.Feld<TextBox>(dialog, "textBoxSekunden");
+                Ui.Feld<CheckBox>(dialog, "checkToleranz").Checked = true;
+                Assert.True(sekunden.Enabled);
+                var buchstabe = new KeyPressEventArgs('a');
+                var ziffer = new KeyPressEventArgs('7');
+                Ui.Rufe(sekunden, "OnKeyPress", buchstabe);
+                Ui.Rufe(sekunden, "OnKeyPress", ziffer);
+                Assert.Equal((true, false), (buchstabe.Handled, ziffer.Handled));
+
+                sekunden.Text = "12";
+                Ui.Rufe(sekunden, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal(12, dialog.Job.Toleranz);
+                sekunden.Text = "";
+                Ui.Rufe(sekunden, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal((0, "0"), (dialog.Job.Toleranz, sekunden.Text));
+            });
+        }
+
+        [Fact]
+        public void OrdnerauswahlNimmtOrdnerMitUnterordnernAusUndHakenBringtDieElternZurueck()
+        {
+            using var umgebung = new Umgebung();
+            Directory.CreateDirectory(Path.Combine(umgebung.Quelle, "sub", "inner"));
+            Directory.CreateDirectory(Path.Combine(umgebung.Quelle, "anders"));
+            Ui.Lauf(() =>
+            {
+                var dialog = Dialog(new Job { Ausschluss = [] });
+                var quelle = Ui.Feld<TextBox>(dialog, "textBoxQuelle");
+                quelle.Text = umgebung.Quelle;
+                Ui.Rufe(quelle, "OnLostFocus", EventArgs.Empty);
+                Warte(dialog);
+                Ui.Feld<CheckBox>(dialog, "radioOrdner").Checked = true;
+                var baum = Ui.Feld<TreeView>(dialog, "treeView");
+                var wurzel = baum.Nodes[0];
+                Assert.Equal(2, wurzel.Nodes.Count);
+                var sub = wurzel.Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("sub"));
+                sub.Expand();
+                Warte(dialog);
+                var inner = sub.Nodes.Cast<TreeNode>().Single();
+
+                sub.Checked = false;
+                Assert.Equal(new[] { "sub", "inner" }, dialog.Job.Ausschluss.Select(Path.GetFileName));
+                Assert.False(inner.Checked);
+                Assert.Equal(OrdnerRelevanz.Auswahl, dialog.Job.UnterordnerModus);
+
+                inner.Checked = true;
+                Assert.True(sub.Checked);
+                Assert.Empty(dialog.Job.Ausschluss);
+            });
+        }
+    }
+}
