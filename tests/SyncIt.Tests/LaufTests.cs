@@ -28,10 +28,10 @@ namespace SyncIt.Tests
             if (warten) Ui.Warte(() => !(bool)Ui.Rufe(form, "LaeuftEinWorker"));
         }
 
-        private static string[] Dateien(string ordner) => Directory.GetFileSystemEntries(ordner, "*", SearchOption.AllDirectories)
+        internal static string[] Dateien(string ordner) => Directory.GetFileSystemEntries(ordner, "*", SearchOption.AllDirectories)
             .Select(p => p.Substring(ordner.Length + 1)).OrderBy(p => p).ToArray();
 
-        private static Umgebung Beispiel()
+        internal static Umgebung Beispiel()
         {
             var umgebung = new Umgebung();
             umgebung.Datei(umgebung.Quelle, "a.txt");

@@ -16,11 +16,7 @@ namespace SyncIt.Tests
     {
         private static Umgebung Beispiel()
         {
-            var umgebung = new Umgebung();
-            umgebung.Datei(umgebung.Quelle, "a.txt");
-            umgebung.Datei(umgebung.Quelle, "sub/b.txt");
-            umgebung.Datei(umgebung.Ziel, "old.txt");
-            umgebung.Datei(umgebung.Ziel, "alt/y.txt");
+            var umgebung = LaufTests.Beispiel();
             umgebung.Datei(umgebung.Quelle, "beide.txt");
             umgebung.Datei(umgebung.Ziel, "beide.txt", "neuer", Umgebung.Alt.AddMinutes(1));
             return umgebung;

@@ -14,9 +14,6 @@ namespace SyncIt.Tests
     /// </summary>
     public class RegelTests
     {
-        private static string[] Dateien(string ordner) => Directory.GetFileSystemEntries(ordner, "*", SearchOption.AllDirectories)
-            .Select(p => p.Substring(ordner.Length + 1)).OrderBy(p => p).ToArray();
-
         private static void Ausfuehren(params Job[] jobs) => Ui.Lauf(() => LaufTests.Klick(Umgebung.Starten(jobs), "knopfStart"));
 
         [Theory]
@@ -36,8 +33,8 @@ namespace SyncIt.Tests
 
             Ausfuehren(umgebung.Job(art));
 
-            Assert.Equal(ziel, string.Join(",", Dateien(umgebung.Ziel)));
-            Assert.Equal(quelle, string.Join(",", Dateien(umgebung.Quelle)));
+            Assert.Equal(ziel, string.Join(",", LaufTests.Dateien(umgebung.Ziel)));
+            Assert.Equal(quelle, string.Join(",", LaufTests.Dateien(umgebung.Quelle)));
             Assert.Equal("quelle", File.ReadAllText(Path.Combine(umgebung.Ziel, "neuer.txt")));
             Assert.Equal("ziel", File.ReadAllText(Path.Combine(umgebung.Quelle, "beide.txt")));
         }
@@ -61,7 +58,7 @@ namespace SyncIt.Tests
 
             Assert.Equal((neu, "z"), (File.GetLastWriteTime(gleich), File.ReadAllText(gleich)));
             Assert.Equal(nurGleicheGroesse ? Umgebung.Alt : neu, File.GetLastWriteTime(anders));
-            Assert.Equal(new[] { "anders.txt", "gleich.txt" }, Dateien(umgebung.Ziel));
+            Assert.Equal(new[] { "anders.txt", "gleich.txt" }, LaufTests.Dateien(umgebung.Ziel));
         }
 
         [Theory]
@@ -79,7 +76,7 @@ namespace SyncIt.Tests
 
             Ausfuehren(job);
 
-            Assert.Equal(new[] { kopiert }, Dateien(umgebung.Ziel));
+            Assert.Equal(new[] { kopiert }, LaufTests.Dateien(umgebung.Ziel));
         }
 
         [Fact]
@@ -103,7 +100,7 @@ namespace SyncIt.Tests
                 LaufTests.Klick(form, "knopfStart");
             });
 
-            Assert.Equal(new[] { "a.txt", "rein", "rein/c.txt" }, Dateien(umgebung.Ziel));
+            Assert.Equal(new[] { "a.txt", "rein", "rein/c.txt" }, LaufTests.Dateien(umgebung.Ziel));
         }
 
         [Fact]

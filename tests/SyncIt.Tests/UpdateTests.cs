@@ -113,6 +113,33 @@ namespace SyncIt.Tests
         }
 
         [Fact]
+        public void AutoUpdatePrueftBeimStart()
+        {
+            Neuheiten("2503");
+            Starten();
+            Umgebung.Speichern(new Settings { AutoUpdate = true });
+            string versionen = null;
+            try
+            {
+                Ui.Lauf(() =>
+                {
+                    Ui.Antworte<FormUpdateInfo>(update =>
+                    {
+                        versionen = Ui.Feld<Label>(update, "labelVersionen").Text;
+                        Ui.Feld<Knopf>(update, "knopfAbbruch").PerformClick();
+                    });
+                    Assert.NotNull(Umgebung.Starten());
+                });
+            }
+            finally
+            {
+                File.Delete(Ui.XmlDatei);
+            }
+
+            Assert.Equal("Version 2503 ist verfügbar, Version 2502 ist installiert", versionen);
+        }
+
+        [Fact]
         public void DownloadUndInstallierenHoltDieVierDateienUndStartetDenUpdater()
         {
             Neuheiten("2503");
