@@ -142,10 +142,15 @@ namespace SyncIt.Tests
             Ui.Lauf(() =>
             {
                 var form = Umgebung.Starten(job);
+                // Without a log, "Protokoll" starts an empty one and says so; the run extends it.
+                var meldung = Ui.MessageBoxAntworten(DialogResult.OK);
+                Klick(form, "knopfProtokoll", false);
+                Assert.Equal("Keine Protokolldatei vorhanden!", meldung());
                 Klick(form, "knopfStart");
             });
 
             var html = File.ReadAllText(Path.Combine(ordner, "SyncIt " + job.Guid + ".html"));
+            Assert.Equal((1, 2), (html.Split(new[] { "<head>" }, System.StringSplitOptions.None).Length - 1, html.Split(new[] { "<h2>" }, System.StringSplitOptions.None).Length - 1));
             Assert.Contains("<h1>Test</h1>", html);
             Assert.Contains("<tr><td>Erzeugt</td><td>Quelle → Ziel</td>", html);
             Assert.Equal(3, html.Split(new[] { "<tr><td>Gelöscht</td>" }, System.StringSplitOptions.None).Length - 1);
