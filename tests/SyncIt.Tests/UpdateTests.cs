@@ -67,7 +67,11 @@ namespace SyncIt.Tests
 
         public void Dispose()
         {
-            if (server != null && !server.HasExited) server.Kill();
+            if (server != null && !server.HasExited)
+            {
+                server.Kill();
+                server.WaitForExit();
+            }
             Directory.Delete(ordner, true);
         }
 
