@@ -1,4 +1,3 @@
-using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,14 +22,7 @@ namespace SyncIt.Formulare
       var deutsch = sprache == Sprachen.Deutsch;
       labelVersion.Text = (deutsch ? "Installierte Version: " : "Installed version: ") + Klassen.Version.Versionsnummer;
       labelDatum.Text = (deutsch ? "vom " : "of ") + Klassen.Version.Versionsdatum;
-      knopfOk.Click += KnopfOk_Click;
       KeyDown += FormVersionsinfo_KeyDown;
-    }
-
-    private void KnopfOk_Click(object sender, EventArgs e)
-    {
-      DialogResult = DialogResult.OK;
-      Close();
     }
 
     private void FormVersionsinfo_KeyDown(object sender, KeyEventArgs e)
@@ -69,6 +61,7 @@ namespace SyncIt.Formulare
       labelDatum.Size = new Size(300, 26);
       labelDatum.TabIndex = 2;
       labelDatum.TextAlign = ContentAlignment.MiddleCenter;
+      knopfOk.DialogResult = DialogResult.OK;
       knopfOk.FlatStyle = FlatStyle.Flat;
       knopfOk.Location = new Point(117, 80);
       knopfOk.Name = "knopfOk";
