@@ -315,7 +315,7 @@ namespace SyncIt.Klassen
                 return false;   // schon okay
             // Toleranz is in seconds: with Toleranz 2 a difference of 2 s is still okay, 3 s is
             // not.
-            if (Math.Abs(diff.Hours) == 0 && Math.Abs(diff.Minutes) == 0 && Math.Abs(diff.Seconds) <= job.Toleranz)
+            if (Math.Abs(diff.TotalSeconds) <= job.Toleranz)
                 return false;  // schon okay
             return true;
         }
@@ -326,7 +326,7 @@ namespace SyncIt.Klassen
         /// </summary>
         private static bool DaylightCheck(Job job, FileInfo infoZiel, FileInfo infoQuelle, TimeSpan diff)
         {
-            if (job.Daylight && Math.Abs(diff.Hours) == 1
+            if (job.Daylight && diff.Days == 0 && Math.Abs(diff.Hours) == 1
                 && Math.Abs(diff.Minutes) == 0 && Math.Abs(diff.Seconds) <= 1
                 && infoQuelle.Length == infoZiel.Length)
                 return true;

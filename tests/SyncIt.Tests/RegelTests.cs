@@ -117,12 +117,18 @@ namespace SyncIt.Tests
             Assert.False(Aktualisieren(TimeSpan.FromSeconds(2)));
             Assert.True(Aktualisieren(TimeSpan.FromSeconds(3)));
             Assert.True(Aktualisieren(TimeSpan.FromHours(1)));
+            Assert.True(Aktualisieren(TimeSpan.FromDays(1)));
 
             job.Daylight = true;
             Assert.False(Aktualisieren(TimeSpan.FromHours(1)));
             Assert.False(Aktualisieren(TimeSpan.FromSeconds(3601)));
             Assert.True(Aktualisieren(TimeSpan.FromSeconds(3602)));
             Assert.True(Aktualisieren(TimeSpan.FromHours(1), "abcde"));
+            Assert.True(Aktualisieren(TimeSpan.FromHours(25)));
+
+            job.Toleranz = 300;
+            Assert.False(Aktualisieren(TimeSpan.FromMinutes(2)));
+            Assert.True(Aktualisieren(TimeSpan.FromSeconds(301)));
         }
     }
 }
