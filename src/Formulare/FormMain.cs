@@ -1295,13 +1295,15 @@ namespace SyncIt.Formulare
                     if (zielReadOnly) zielInfo.IsReadOnly = true;
                 }
 
-                // A cancelled copy removes the partial target and leaves Ausgefuehrt false, so the
-                // completion handler lists the item in red with the failures.
+                // A cancelled copy removes the partial target, leaves Ausgefuehrt false and counts
+                // as a failure, so the completion handler lists the item in red with the failures
+                // and the retry is offered.
                 if (info.Aktion == Klassen.Aktionen.Abbruch)
                 {
                     worker.ReportProgress(Progress_DateiFortschritt, 100);
                     File.Delete(info.Ziel);
                     info.Ausgefuehrt = false;
+                    this.ergebnisAnzahl.Fehler++;
                     return;
                 }
 
@@ -1408,6 +1410,12 @@ namespace SyncIt.Formulare
         /// </summary>
         private void buttonAuswahl_Click(object sender, EventArgs e)
         {
+            if (this.backgroundWorkerAuswahl != null && this.backgroundWorkerAuswahl.IsBusy)
+            {
+                this.backgroundWorkerAuswahl.CancelAsync();
+                return;
+            }
+
             this.knopfSprache.Enabled = false;
             this.knopfStart.Enabled = false;
             this.knopfProtokoll.Enabled = false;
@@ -1510,10 +1518,12 @@ namespace SyncIt.Formulare
         {
             aktionInfo.Fehler = string.Empty;
 
-            // Only file errors are mapped back. Folder and access errors keep their action, and
-            // Ausfuehren has no case for those, so retrying them runs no operation.
+            // Only file errors and a cancelled copy are mapped back. Folder and access errors keep
+            // their action, and Ausfuehren has no case for those, so retrying them runs no
+            // operation. A cancelled copy removed its target, so it is created anew.
             switch (aktionInfo.Aktion)
             {
+                case Klassen.Aktionen.Abbruch:
                 case Klassen.Aktionen.FehlerDateiErzeugen:
                     aktionInfo.Aktion = Klassen.Aktionen.DateiErzeugt;
                     break;

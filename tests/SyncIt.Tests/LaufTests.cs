@@ -133,6 +133,34 @@ namespace SyncIt.Tests
         }
 
         [Fact]
+        public void AuswahlBrichtBeimZweitenKlickAb()
+        {
+            using var umgebung = new Umgebung();
+            using (var gross = File.Create(Path.Combine(umgebung.Quelle, "gross.bin"))) gross.SetLength(1L << 29);
+            var ziel = Path.Combine(umgebung.Ziel, "gross.bin");
+            Ui.Lauf(() =>
+            {
+                var form = Umgebung.Starten(umgebung.Job());
+                Klick(form, "knopfVorschau");
+                Klick(form, "knopfAuswahl", false);
+                Ui.Warte(() => File.Exists(ziel));
+                Klick(form, "knopfAuswahl");
+
+                Assert.False(File.Exists(ziel));
+                Assert.Equal("Abbruch gross.bin", Zeilen(form)[0]);
+                Assert.Equal(System.Drawing.Color.Red, Ergebnisse(form).Items[0].ForeColor);
+
+                Assert.True(Ui.Feld<Knopf>(form, "knopfSelect").Enabled);
+                Klick(form, "knopfSelect", false);
+                var erneut = Ui.Feld<ToolStripItem>(form, "fehlerhafteErneut");
+                Assert.True(erneut.Enabled);
+                erneut.PerformClick();
+                Ui.Warte(() => !(bool)Ui.Rufe(form, "LaeuftEinWorker"));
+                Assert.Equal(1L << 29, new FileInfo(ziel).Length);
+            });
+        }
+
+        [Fact]
         public void ProtokollHaeltDieZeilenDesLaufsUndDasStylesheet()
         {
             using var umgebung = Beispiel();
