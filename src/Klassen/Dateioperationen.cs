@@ -34,16 +34,22 @@ namespace SyncIt.Klassen
                     // zeitweilig entfernt werden, um ein Touch zu ermöglichen
                     if (isReadOnly)
                         zInfo.IsReadOnly = false;
-                    // Setting Normal clears every attribute, not just Hidden; only ReadOnly and
-                    // Hidden are put back below.
+                    // Only Hidden is cleared; other attributes such as System or Archive stay.
                     if (isHidden)
-                        File.SetAttributes(info.Ziel, FileAttributes.Normal);
+                        File.SetAttributes(info.Ziel, File.GetAttributes(info.Ziel) & ~FileAttributes.Hidden);
 
-                    File.SetLastWriteTime(info.Ziel, qDatum);
-                    if (isReadOnly)
-                        zInfo.IsReadOnly = true;
-                    if (isHidden)
-                        File.SetAttributes(info.Ziel, File.GetAttributes(info.Ziel) | FileAttributes.Hidden);
+                    // The attributes are put back even when setting the time fails.
+                    try
+                    {
+                        File.SetLastWriteTime(info.Ziel, qDatum);
+                    }
+                    finally
+                    {
+                        if (isReadOnly)
+                            zInfo.IsReadOnly = true;
+                        if (isHidden)
+                            File.SetAttributes(info.Ziel, File.GetAttributes(info.Ziel) | FileAttributes.Hidden);
+                    }
 
                     Protokolliere(info.Job, true, info.Job.Texte.Touched,
                         quelldatum, info.Job.Texte.Ziel, info.Ziel, zieldatum);
@@ -57,8 +63,8 @@ namespace SyncIt.Klassen
             }
             catch (Exception e)
             {
-                // A failure while restoring the attributes also lands here, after the time has
-                // already been set.
+                // A failure while restoring the attributes also lands here, after the time may
+                // already have been set.
                 Protokolliere(info.Job, false, info.Job.Texte.Touch,
                     quelldatum, info.Job.Texte.Ziel, info.Ziel, zieldatum);
                 info.Aktion = Aktionen.FehlerDateiTouch;
@@ -144,10 +150,10 @@ namespace SyncIt.Klassen
                     loeschungen.AddRange(OrdnerLoeschen(aktion, ergebnisAnzahl));
                 }
 
-                // Den Ordner löschen
+                // Den Ordner löschen; its creation time is read while it still exists.
+                string erzeugung = Stempel(Directory.GetCreationTime(ordner));
                 if (!job.Vorschau)
                 {
-                    string erzeugung = Stempel(Directory.GetCreationTime(ordner));
                     // Non-recursive, so it only succeeds after the steps above have emptied the
                     // folder; files, then subfolders, then the folder itself.
                     Directory.Delete(ordner, false);
@@ -157,7 +163,7 @@ namespace SyncIt.Klassen
 
                 ursprungsAktion.Ausgefuehrt = !job.Vorschau;
                 ursprungsAktion.Aktion = Aktionen.OrdnerGeloescht;
-                ursprungsAktion.Quelldatum = Stempel(Directory.GetCreationTime(ordner));
+                ursprungsAktion.Quelldatum = erzeugung;
                 ursprungsAktion.Zieldatum = ursprungsAktion.Quelldatum;
                 ursprungsAktion.Quellgroesse = "-";
                 ursprungsAktion.Zielgroesse = "-";

@@ -179,7 +179,8 @@ namespace SyncIt.Klassen
                 sb.AppendLine(string.Empty);
             }
 
-            sb.AppendLine(InfoOrdner(sprache));
+            // The line break that InfoOrdner carries for the HTML log has no place in a tooltip.
+            sb.AppendLine(InfoOrdner(sprache).Replace("<br>", string.Empty));
 
             return sb.ToString();
         }

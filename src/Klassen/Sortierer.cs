@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
 
@@ -25,7 +26,14 @@ namespace SyncIt.Klassen
 
         public int Compare(object x, object y)
         {
-            int returnVal = string.Compare(((ListViewItem)x).SubItems[spalte].Text, ((ListViewItem)y).SubItems[spalte].Text);
+            string textX = ((ListViewItem)x).SubItems[spalte].Text;
+            string textY = ((ListViewItem)y).SubItems[spalte].Text;
+            // Sizes such as "1.234" compare as numbers and dates as dates, everything else as text.
+            int returnVal = long.TryParse(textX.Replace(".", string.Empty), out long zahlX) && long.TryParse(textY.Replace(".", string.Empty), out long zahlY)
+                ? zahlX.CompareTo(zahlY)
+                : DateTime.TryParse(textX, out DateTime datumX) && DateTime.TryParse(textY, out DateTime datumY)
+                    ? datumX.CompareTo(datumY)
+                    : string.Compare(textX, textY);
 
             if (sortOrder == SortOrder.Descending)
             {

@@ -208,21 +208,21 @@ namespace SyncIt.Klassen
                     Abbruch = "Cancel";
                     Installieren = "Download and Install";
                     DownloadVon = "Downloading {0}";
-                    BytesVon = "{0} von {1} bytes downloaded";
-                    DateiVon = "{0} von {1} files downloaded";
+                    BytesVon = "{0} of {1} bytes downloaded";
+                    DateiVon = "{0} of {1} files downloaded";
                     Start = "Install and start new version";
                     Fertig = "Download completetd";
                     BenutzerAbbruch = "Canceled";
-                    AllesAufklappen = "";
-                    AllesZuklappen = "";
-                    AlleAnLoeschen = "";
-                    AlleAusLoeschen = "";
-                    AlleAnAktualisieren = "";
-                    AlleAusAktualisieren = "";
-                    AlleAnErzeugen = "";
-                    AlleAusErzeugen = "";
-                    AlleAnTouchen = "";
-                    AlleAusTouchen = "";
+                    AllesAufklappen = "Expand all";
+                    AllesZuklappen = "Collapse all";
+                    AlleAnLoeschen = "Delete all on";
+                    AlleAusLoeschen = "Delete all off";
+                    AlleAnAktualisieren = "Update all on";
+                    AlleAusAktualisieren = "Update all off";
+                    AlleAnErzeugen = "Generate all on";
+                    AlleAusErzeugen = "Generate all off";
+                    AlleAnTouchen = "Touch all on";
+                    AlleAusTouchen = "Touch all off";
                     break;
             }
         }

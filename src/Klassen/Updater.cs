@@ -49,7 +49,7 @@ namespace SyncIt.Klassen
 
             try
             {
-                WebClient webClient = WebclientErzeugen(einstellungen);
+                using WebClient webClient = WebclientErzeugen(einstellungen);
                 versionserver = webClient.DownloadString(Adresse + "SyncIt.Version.html");
                 neuheiten = webClient.DownloadString(Adresse + "SyncIt.Neuheiten.de.html");
 
