@@ -181,9 +181,12 @@ namespace SyncIt.Formulare
         {
             if (e.KeyCode == Keys.Escape)
             {
+                // Before the first tick there is no web client yet, and the stopped timer starts
+                // no download after the dialog has closed.
                 if (!this.komplettiert)
                 {
-                    this.webClient.CancelAsync();
+                    this.teima.Stop();
+                    this.webClient?.CancelAsync();
                 }
 
                 this.DialogResult = DialogResult.Cancel;
@@ -229,9 +232,16 @@ namespace SyncIt.Formulare
 
         private void WebClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (this.abgebrochen || e.Cancelled)
+            // A failed download is reported and ends the update like a cancel, so no broken file
+            // is copied over the updater or counted as downloaded.
+            if (this.abgebrochen || e.Cancelled || e.Error != null)
             {
                 File.Delete(this.aktuellerDownload);
+                if (!e.Cancelled && e.Error != null)
+                {
+                    _ = MessageBox.Show(e.Error.Message, " SyncIt", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
 

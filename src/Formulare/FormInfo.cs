@@ -74,7 +74,7 @@ namespace SyncIt.Formulare
 
     private void HoverLabelVersion_Clicked(object sender, EventArgs e)
     {
-      new FormVersionsinfo(einstellungen.Sprache).ShowDialog();
+      using (var versionsinfo = new FormVersionsinfo(einstellungen.Sprache)) versionsinfo.ShowDialog();
       // The Escape that closes the version dialog still raises KeyUp here. This flag swallows that
       // one event so this dialog stays open.
       noEscape = true;

@@ -96,9 +96,6 @@ namespace SyncIt.Formulare
       checkBoxProtokollieren.CheckedChanged += checkBoxProtokollieren_CheckedChanged;
       checkBoxLoeschen.CheckedChanged += checkBoxLöschen_CheckedChanged;
 
-      // Size comparison applies only to Touch jobs. Synchronisieren forces it off.
-      checkGroesse.Checked = (job.Synchronisierungsart == Synchronisierungsart.Touch && job.Groesse);
-
       textBoxDateifilterPositiv.Text = job.DateifilterListePositiv.AlsKommaString();
       textBoxDateifilterNegativ.Text = job.DateifilterListeNegativ.AlsKommaString();
 
@@ -135,6 +132,10 @@ namespace SyncIt.Formulare
       // checks the matching sub-option. For a Touch job it returns at once.
       RadioSync_CheckedChanged(null, null);
 
+      // Size comparison applies only to Touch jobs. Synchronisieren forces it off. Set after the
+      // mode, whose Touch handler turns it on as the default for a new switch to Touch, so a
+      // stored Touch job keeps its own setting.
+      checkGroesse.Checked = (job.Synchronisierungsart == Synchronisierungsart.Touch && job.Groesse);
 
       // Zustand setzen:
       // Dateifilter
@@ -486,7 +487,16 @@ namespace SyncIt.Formulare
 
     private bool UnterordnerVorhanden(string ordner)
     {
-      return Directory.EnumerateDirectories(ordner).Any();
+      // A folder that may not be read, such as a protected system folder, shows no subfolders, so
+      // filling and marking go on past it.
+      try
+      {
+        return Directory.EnumerateDirectories(ordner).Any();
+      }
+      catch (UnauthorizedAccessException)
+      {
+        return false;
+      }
     }
 
     private void KnotenEintragen(string warzel)
@@ -585,7 +595,8 @@ namespace SyncIt.Formulare
           ? new Font(treeView.Font, FontStyle.Regular)
           : new Font(treeView.Font, FontStyle.Strikeout);
         if (backgroundWorker.IsBusy && a.Nodes.Count == 1 && a.Nodes[0].Text == "Njet") return;
-        HakenSetzenOderNicht(a.Nodes, setzen);
+        // A placeholder stands for children not loaded yet; they take the state when they arrive.
+        if (a.Nodes.Count != 1 || a.Nodes[0].Text != "Njet") HakenSetzenOderNicht(a.Nodes, setzen);
       }
     }
 
@@ -820,20 +831,22 @@ Daylight saving time consideration");
       if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
       {
         textBoxQuelle.Text = folderBrowserDialog.SelectedPath;
-        BaumBefuellen();
+        // The same steps as leaving the box: a new source drops the old exclusions and refills the
+        // tree once.
+        textBoxQuelle_LostFocus(null, null);
       }
     }
 
     private void ButtonsChecken()
     {
-      // These are plain case-sensitive substring tests. Source "C:\D\" and target "C:\D\Backup\"
-      // block OK, and so do "C:\Dat" and "C:\Daten".
+      // These are plain substring tests that ignore letter case, as Windows paths do. Source
+      // "C:\D\" and target "c:\d\Backup\" block OK, and so do "C:\Dat" and "C:\Daten".
       knopfOk.Enabled = !string.IsNullOrEmpty(textBoxZiel.Text) && !string.IsNullOrEmpty(textBoxQuelle.Text)
                                                         && !string.IsNullOrEmpty(textBoxBezeichnung.Text)
                                                         && DirExists(textBoxQuelle.Text) && DirExists(textBoxZiel.Text)
-                                                        && textBoxQuelle.Text != textBoxZiel.Text
-                                                        && !textBoxQuelle.Text.Contains(textBoxZiel.Text)
-                                                        && !textBoxZiel.Text.Contains(textBoxQuelle.Text);
+                                                        && !textBoxQuelle.Text.Equals(textBoxZiel.Text, StringComparison.OrdinalIgnoreCase)
+                                                        && textBoxQuelle.Text.IndexOf(textBoxZiel.Text, StringComparison.OrdinalIgnoreCase) < 0
+                                                        && textBoxZiel.Text.IndexOf(textBoxQuelle.Text, StringComparison.OrdinalIgnoreCase) < 0;
 
       // && binds tighter than ||, so a selected filter mode with an empty list disables OK.
       if (radioDateiNegativ.Checked && string.IsNullOrEmpty(textBoxDateifilterNegativ.Text) ||

@@ -200,8 +200,8 @@ namespace SyncIt.Formulare
         /// </summary>
         private void FormMain_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Closing is refused while a preview or full run is still working.
-            if (this.backgroundWorkerAusfuehren != null && this.backgroundWorkerAusfuehren.IsBusy)
+            // Closing is refused while a preview, full run or selection run is still working.
+            if (this.LaeuftEinWorker())
             {
                 e.Cancel = true;
             }
@@ -376,10 +376,11 @@ namespace SyncIt.Formulare
             {
                 // The index is read after the dragged item is removed, so the item always lands
                 // just before the drop target. Example: dragging item 1 onto item 4 puts it at
-                // index 3, still before that item; dragging 4 onto 1 puts it at index 1.
+                // index 3, still before that item; dragging 4 onto 1 puts it at index 1. Dropped
+                // onto itself, the item stays where it is.
                 var draggedItem = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
                 var newItem = draggedItem.Clone() as ListViewItem;
-                if (newItem != null)
+                if (newItem != null && draggedItem != infoile.Item)
                 {
                     draggedItem.Remove();
                     this.listViewJobs.Items.Insert(infoile.Item.Index, newItem);
@@ -434,13 +435,13 @@ namespace SyncIt.Formulare
             {
                 var vadda = aktionInfo.Quelle;
                 // Checking or unchecking a folder entry applies to every entry whose source path
-                // starts with the folder's path.
+                // lies below the folder's path; a sibling whose name merely starts the same is not.
                 if (aktionInfo.BinOrdner)
                 {
                     foreach (ListViewItem listViewItem in this.listViewErgebnisse.Items)
                     {
                         var info = listViewItem.Tag as Klassen.AktionInfo;
-                        if (info != aktionInfo && info.Quelle.StartsWith(vadda))
+                        if (info != aktionInfo && info.Quelle.StartsWith(vadda + Path.DirectorySeparatorChar))
                         {
                             listViewItem.Checked = check;
                             listViewItem.BackColor = check ? Color.White : Color.LightPink;
@@ -838,6 +839,10 @@ namespace SyncIt.Formulare
                         listViewItem.SubItems[1].Text = "Ziel → Quelle";
                         break;
                 }
+
+                // The stored direction follows, so the select menu's direction entries still find
+                // the entry in the new language.
+                (listViewItem.Tag as Klassen.AktionInfo).Richtung = listViewItem.SubItems[1].Text;
             }
         }
         
@@ -1356,7 +1361,18 @@ namespace SyncIt.Formulare
         private bool NichtGenugPlatzVorhanden(string quelle, string ziel)
         {
             var datei = new FileInfo(quelle);
-            var drv = new DriveInfo(Path.GetPathRoot(ziel));
+            DriveInfo drv;
+            try
+            {
+                drv = new DriveInfo(Path.GetPathRoot(ziel));
+            }
+            catch (ArgumentException)
+            {
+                // A network share root such as "\\server\share\" is no drive, so its free space
+                // is not checked and the copy itself reports a lack of space.
+                return false;
+            }
+
             // The whole source size is compared with the free space, and equal counts as too
             // little. Example: a 10 GB file with exactly 10 GB free is refused. An existing
             // target's size, which an update would free, is not taken into account.
@@ -1946,15 +1962,16 @@ namespace SyncIt.Formulare
         private void ListviewEintragErzeugen(Klassen.AktionInfo info)
         {
             info.Richtung = info.Job.Richtung;
-            // An entry starts checked unless its source size text is "0". The only exception is a
-            // new file, which is checked even when empty. Unchecked entries are shown pink.
-            var listViewItem = new ListViewItem(this.AktionsText(info.Aktion)) { Checked = info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0", Tag = info, Name = info.Quelle ?? info.Ziel, BackColor = info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0" ? Color.White : Color.LightPink };
+            // In a preview an entry starts checked unless its source size text is "0". The only
+            // exception is a new file, which is checked even when empty. Unchecked entries are
+            // shown pink. After a run every entry is an outcome and counts, so it stays checked.
+            var listViewItem = new ListViewItem(this.AktionsText(info.Aktion)) { Checked = !this.issNurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0", Tag = info, Name = info.Quelle ?? info.Ziel, BackColor = !this.issNurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0" ? Color.White : Color.LightPink };
 
             if (info.Aktion == Klassen.Aktionen.DateiKopiert)
             {
-                // A zero-size update starts unchecked, so the update counter raised during the
-                // preview scan is lowered again to match what is checked.
-                if (info.Quellgroesse?.Trim() == "0")
+                // A zero-size update starts unchecked in a preview, so the update counter raised
+                // during the preview scan is lowered again to match what is checked.
+                if (this.issNurVorschau && info.Quellgroesse?.Trim() == "0")
                 {
                     this.ergebnisAnzahl.Kopiert--;
                 }

@@ -71,7 +71,7 @@ namespace SyncIt.Formulare
     {
       // The backup runs first. If the copy throws, the download dialog never opens.
       BackupErzeugen();
-      var formDownload = new FormDownload(setting, texte);
+      using var formDownload = new FormDownload(setting, texte);
       formDownload.ShowDialog();
       // The download dialog's result is handed on to whoever opened this one.
       DialogResult = formDownload.DialogResult;

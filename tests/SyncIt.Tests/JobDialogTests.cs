@@ -85,6 +85,11 @@ namespace SyncIt.Tests
                 Assert.Equal((Synchronisierungsart.Ignorieren, false), (dialog.Job.Synchronisierungsart, dialog.Job.Groesse));
                 Assert.True(Ui.Feld<RadioButton>(dialog, "radioZielLoeschen").Enabled);
                 Assert.True(Ui.Feld<CheckBox>(dialog, "checkToleranz").Enabled);
+
+                // A stored Touch job keeps its size setting.
+                job.Synchronisierungsart = Synchronisierungsart.Touch;
+                dialog = Dialog(job);
+                Assert.Equal((false, false), (Ui.Feld<CheckBox>(dialog, "checkGroesse").Checked, dialog.Job.Groesse));
             });
         }
 
@@ -143,6 +148,42 @@ namespace SyncIt.Tests
                 inner.Checked = true;
                 Assert.True(sub.Checked);
                 Assert.Empty(dialog.Job.Ausschluss);
+
+                // Another source from the browse button drops the exclusions, and leaving the box
+                // afterwards does not fill the tree again.
+                sub.Checked = false;
+                Ui.Feld<FolderBrowserDialog>(dialog, "folderBrowserDialog").SelectedPath = umgebung.Ziel;
+                Ui.Antworte<Form>(browser => Ui.Alle<Button>(browser).Single(b => b.Text == "OK").PerformClick());
+                Ui.Feld<Knopf>(dialog, "knopfQuelle").PerformClick();
+                Warte(dialog);
+                var neueWurzel = baum.Nodes[0];
+                Assert.Empty(dialog.Job.Ausschluss);
+                Ui.Rufe(quelle, "OnLostFocus", EventArgs.Empty);
+                Warte(dialog);
+                Assert.Same(neueWurzel, baum.Nodes[0]);
+            });
+        }
+
+        [Fact]
+        public void GeschuetzterOrdnerHaeltBaumUndMarkierungNichtAuf()
+        {
+            using var umgebung = new Umgebung();
+            Directory.CreateDirectory(Path.Combine(umgebung.Quelle, "sub", "inner"));
+            Directory.CreateDirectory(Path.Combine(umgebung.Quelle, "anders"));
+            // Even root may not read another process's map_files: a protected folder beside each.
+            foreach (var ordner in new[] { umgebung.Quelle, Path.Combine(umgebung.Quelle, "sub") })
+                System.Diagnostics.Process.Start("ln", $"-s /proc/1/map_files \"{ordner}/geschuetzt\"").WaitForExit();
+            var job = umgebung.Job();
+            job.UnterordnerModus = OrdnerRelevanz.Auswahl;
+            job.Ausschluss = [umgebung.Quelle + "\\sub\\inner"];
+            Ui.Lauf(() =>
+            {
+                var dialog = Dialog(job);
+                Warte(dialog);
+                var wurzel = Ui.Feld<TreeView>(dialog, "treeView").Nodes[0];
+                Assert.Equal(3, wurzel.Nodes.Count);
+                var sub = wurzel.Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("sub"));
+                Assert.False(sub.Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("inner")).Checked);
             });
         }
     }

@@ -149,6 +149,10 @@ namespace SyncIt.Tests
                 var daten = new DataObject(liste.Items[3]);
                 Ui.Rufe(form, "ListViewJobs_DragDrop", liste, new DragEventArgs(daten, 0, punkt.X, punkt.Y, DragDropEffects.Move, DragDropEffects.Move));
                 Assert.Equal(new[] { "A", "D", "C", "B" }, Namen(form));
+                // Dropped onto itself, it stays where it is.
+                punkt = liste.PointToScreen(liste.Items[1].Bounds.Location + new Size(5, 2));
+                Ui.Rufe(form, "ListViewJobs_DragDrop", liste, new DragEventArgs(new DataObject(liste.Items[1]), 0, punkt.X, punkt.Y, DragDropEffects.Move, DragDropEffects.Move));
+                Assert.Equal(new[] { "A", "D", "C", "B" }, Namen(form));
                 form.Close();
             });
 

@@ -65,16 +65,18 @@ namespace SyncIt.Tests
             using var umgebung = Beispiel();
             umgebung.Datei(umgebung.Quelle, "neu.txt", "neu", Umgebung.Alt.AddHours(2));
             umgebung.Datei(umgebung.Ziel, "neu.txt", "alt");
+            umgebung.Datei(umgebung.Quelle, "leer.txt", "", Umgebung.Alt.AddHours(2));
+            umgebung.Datei(umgebung.Ziel, "leer.txt", "");
             Ui.Lauf(() =>
             {
                 var form = Umgebung.Starten(umgebung.Job());
                 Klick(form, "knopfStart");
 
-                Assert.Equal(new[] { "a.txt", "neu.txt", "sub", "sub/b.txt" }, Dateien(umgebung.Ziel));
+                Assert.Equal(new[] { "a.txt", "leer.txt", "neu.txt", "sub", "sub/b.txt" }, Dateien(umgebung.Ziel));
                 Assert.Equal("neu", File.ReadAllText(Path.Combine(umgebung.Ziel, "neu.txt")));
                 Assert.Equal(Umgebung.Alt.AddHours(2), File.GetLastWriteTime(Path.Combine(umgebung.Ziel, "neu.txt")));
                 Assert.Contains("DateiKopiert neu.txt", Zeilen(form));
-                Assert.Equal("Erzeugt: 3          Aktualisiert: 1          Gelöscht: 3          Touched: 0          Zugriff verweigert: 0          Fehler: 0", Status(form));
+                Assert.Equal("Erzeugt: 3          Aktualisiert: 2          Gelöscht: 3          Touched: 0          Zugriff verweigert: 0          Fehler: 0", Status(form));
                 Assert.False(Ergebnisse(form).CheckBoxes);
             });
         }
@@ -100,6 +102,23 @@ namespace SyncIt.Tests
                 Assert.Equal(new[] { "a.txt", "old.txt" }, Dateien(umgebung.Ziel));
                 Assert.Equal(new[] { "DateiErzeugt a.txt", "DateiGeloescht y.txt", "OrdnerGeloescht alt" }, Zeilen(form));
                 Assert.StartsWith("Erzeugt: 1          Aktualisiert: 0          Gelöscht: 2", Status(form));
+            });
+        }
+
+        [Fact]
+        public void OrdnerHakenNimmtNurSeinenInhaltMit()
+        {
+            using var umgebung = new Umgebung();
+            umgebung.Datei(umgebung.Quelle, "sub/b.txt");
+            umgebung.Datei(umgebung.Quelle, "subx/c.txt");
+            Ui.Lauf(() =>
+            {
+                var form = Umgebung.Starten(umgebung.Job());
+                Klick(form, "knopfVorschau");
+                Ergebnisse(form).Items.Cast<ListViewItem>().Single(i => Zeilen(form)[i.Index] == "OrdnerErzeugt sub").Checked = false;
+
+                Assert.Equal(new[] { "DateiErzeugt c.txt", "OrdnerErzeugt subx" },
+                    Ergebnisse(form).CheckedItems.Cast<ListViewItem>().Select(i => Zeilen(form)[i.Index]).OrderBy(z => z));
             });
         }
 
@@ -144,6 +163,9 @@ namespace SyncIt.Tests
                 Klick(form, "knopfVorschau");
                 Klick(form, "knopfAuswahl", false);
                 Ui.Warte(() => File.Exists(ziel));
+                // Closing waits for the selection run.
+                form.Close();
+                Assert.True(form.Visible);
                 Klick(form, "knopfAuswahl");
 
                 Assert.False(File.Exists(ziel));

@@ -28,6 +28,12 @@ namespace SyncIt.Tests
         /// </summary>
         private static readonly BlockingCollection<Action> arbeit = UiThreadStarten();
 
+        /// <summary>
+        /// The answers still waiting for their dialog; a test's end drops them, so none answers the
+        /// next test's dialog.
+        /// </summary>
+        private static readonly System.Collections.Generic.List<System.Windows.Forms.Timer> antworten = [];
+
         private static BlockingCollection<Action> UiThreadStarten()
         {
             var schlange = new BlockingCollection<Action>();
@@ -52,6 +58,8 @@ namespace SyncIt.Tests
                 finally
                 {
                     foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+                    antworten.ForEach(timer => timer.Dispose());
+                    antworten.Clear();
                     fertig.Set();
                 }
             });
@@ -73,12 +81,13 @@ namespace SyncIt.Tests
         /// <summary>
         /// Answers the next dialog the code opens modally: the handler gets it once it is shown.
         /// </summary>
-        public static void Antworte<T>(Action<T> antwort) where T : Form
+        public static void Antworte<T>(Action<T> antwort, Func<T, bool> welcher = null) where T : Form
         {
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            antworten.Add(timer);
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal && (welcher == null || welcher(f)));
                 if (dialog == null) return;
                 timer.Dispose();
                 antwort(dialog);
@@ -96,7 +105,7 @@ namespace SyncIt.Tests
             {
                 text = Feld<string>(box, "msgbox_text");
                 box.DialogResult = ergebnis;
-            });
+            }, box => box.GetType().DeclaringType == typeof(MessageBox));
             return () => text;
         }
 

@@ -190,5 +190,44 @@ namespace SyncIt.Tests
                 foreach (var datei in gelandet) File.Delete(datei);
             }
         }
+
+        [Fact]
+        public void FehlgeschlagenerDownloadBehaeltDenUpdaterUndStartetNichts()
+        {
+            Neuheiten("2503");
+            foreach (var name in new[] { "SyncIt.exe", "SyncIt.de.mht", "SyncIt.en.mht" }) Anbieten(name, "neu " + name);
+            Starten();
+            var exe = Ui.ExeOrdner;
+            var updater = Path.Combine(exe, "Updater.exe");
+            File.WriteAllText(updater, "alt");
+            bool startbereit = true;
+            Func<string> meldung = null;
+            try
+            {
+                Ui.Lauf(() =>
+                {
+                    var update = new FormUpdateInfo(Updater.VersionsCheck(new Settings()), new Settings(), new Texte(Sprachen.Deutsch));
+                    update.Show();
+                    meldung = Ui.MessageBoxAntworten(DialogResult.OK);
+                    Ui.Antworte<FormDownload>(download =>
+                    {
+                        var start = Ui.Feld<Knopf>(download, "knopfStart");
+                        Ui.Warte(() => !download.Visible || start.Enabled);
+                        startbereit = start.Enabled;
+                        download.Close();
+                    });
+                    Ui.Feld<Knopf>(update, "knopfInstallieren").PerformClick();
+                    Assert.Equal(DialogResult.Cancel, update.DialogResult);
+                });
+
+                Assert.False(startbereit);
+                Assert.Contains("404", meldung());
+                Assert.Equal("alt", File.ReadAllText(updater));
+            }
+            finally
+            {
+                foreach (var datei in new[] { "Updater.exe", "Updater.exe.new", "SyncIt.exe.new", "Version 2025.02 - SyncIt.exe" }) File.Delete(Path.Combine(exe, datei));
+            }
+        }
     }
 }
