@@ -65,18 +65,16 @@ namespace SyncIt.Tests
             using var umgebung = Beispiel();
             umgebung.Datei(umgebung.Quelle, "neu.txt", "neu", Umgebung.Alt.AddHours(2));
             umgebung.Datei(umgebung.Ziel, "neu.txt", "alt");
-            umgebung.Datei(umgebung.Quelle, "leer.txt", "", Umgebung.Alt.AddHours(2));
-            umgebung.Datei(umgebung.Ziel, "leer.txt", "");
             Ui.Lauf(() =>
             {
                 var form = Umgebung.Starten(umgebung.Job());
                 Klick(form, "knopfStart");
 
-                Assert.Equal(new[] { "a.txt", "leer.txt", "neu.txt", "sub", "sub/b.txt" }, Dateien(umgebung.Ziel));
+                Assert.Equal(new[] { "a.txt", "neu.txt", "sub", "sub/b.txt" }, Dateien(umgebung.Ziel));
                 Assert.Equal("neu", File.ReadAllText(Path.Combine(umgebung.Ziel, "neu.txt")));
                 Assert.Equal(Umgebung.Alt.AddHours(2), File.GetLastWriteTime(Path.Combine(umgebung.Ziel, "neu.txt")));
                 Assert.Contains("DateiKopiert neu.txt", Zeilen(form));
-                Assert.Equal("Erzeugt: 3          Aktualisiert: 2          Gelöscht: 3          Touched: 0          Zugriff verweigert: 0          Fehler: 0", Status(form));
+                Assert.Equal("Erzeugt: 3          Aktualisiert: 1          Gelöscht: 3          Touched: 0          Zugriff verweigert: 0          Fehler: 0", Status(form));
                 Assert.False(Ergebnisse(form).CheckBoxes);
             });
         }

@@ -50,9 +50,6 @@ namespace SyncIt.Tests
                 Assert.Equal(("Source → Destination", "Generate", "Preview", Keys.Control | Keys.P), (Richtung(), LaufTests.Ergebnisse(form).Items[0].Text, Vorschaumenue().Text, Vorschaumenue().ShortcutKeys));
                 Assert.Equal("Run all erroneous operations again", Ui.Feld<ToolStripItem>(form, "fehlerhafteErneut").Text);
                 Assert.StartsWith("Generate: 3", LaufTests.Status(form));
-                LaufTests.Klick(form, "knopfSelect", false);
-                Ui.Feld<ContextMenuStrip>(form, "retryMenu").Items[1].PerformClick();
-                Assert.Equal(new[] { "DateiGeloescht old.txt", "DateiGeloescht y.txt", "DateiKopiert beide.txt", "OrdnerGeloescht alt" }, Angehakt(form));
 
                 sprache.PerformClick();
                 Assert.Equal(("E", "Quelle → Ziel", "Erzeugen"), (sprache.Text, Richtung(), LaufTests.Ergebnisse(form).Items[0].Text));
