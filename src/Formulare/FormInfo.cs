@@ -12,22 +12,22 @@ namespace SyncIt.Formulare
   /// </summary>
   public class FormInfo : Form
   {
-    private new IContainer components;
-    private new TextBox textBoxPasswort;
-    private new Label labelPassword;
-    private new TextBox textBoxBenutzer;
-    private new Label labelUser;
-    private new TextBox textBoxPort;
-    private new Label labelPort;
-    private new TextBox textBoxProxy;
-    private new CheckBox checkBoxProxy;
-    private new CheckBox checkBoxAuto;
-    private new Label labelSyncIt;
+    private IContainer components;
+    private TextBox textBoxPasswort;
+    private Label labelPassword;
+    private TextBox textBoxBenutzer;
+    private Label labelUser;
+    private TextBox textBoxPort;
+    private Label labelPort;
+    private TextBox textBoxProxy;
+    private CheckBox checkBoxProxy;
+    private CheckBox checkBoxAuto;
+    private Label labelSyncIt;
     private Knopf knopfPruefen;
-    private new Label labelDatum;
+    private Label labelDatum;
     private HoverLabel hoverLabelMail;
     private HoverLabel hoverLabelWWW;
-    private new Label labelServer;
+    private Label labelServer;
     private bool noEscape;
     private readonly Settings einstellungen;
     private readonly Texte texte;

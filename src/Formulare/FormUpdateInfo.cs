@@ -10,7 +10,7 @@ namespace SyncIt.Formulare
 {
   public class FormUpdateInfo : Form
   {
-    private new IContainer components;
+    private IContainer components;
     private Knopf knopfAbbruch;
     private Knopf knopfInstallieren;
     private WebBrowser webBrowser;
