@@ -1138,7 +1138,7 @@ namespace SyncIt.Formulare
             var jobbo = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
 
             this.jobMenu.Items[10].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index > 0;
-            this.jobMenu.Items[Progress_LabelRefresh].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index > 0;
+            this.jobMenu.Items[11].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index > 0;
             this.jobMenu.Items[12].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index < this.listViewJobs.Items.Count - 1;
             this.jobMenu.Items[13].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index < this.listViewJobs.Items.Count - 1;
 
