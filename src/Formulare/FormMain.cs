@@ -176,13 +176,13 @@ namespace SyncIt.Formulare
         private void KnopfKopieren_Click(object sender, EventArgs e)
         {
             // The copy button and the menu entry are only enabled with exactly one job selected.
-            var jobbo = listViewJobs.SelectedItems[0].Tag as Klassen.Job;
-            var neueJobbo = jobbo.Clone();
+            var original = listViewJobs.SelectedItems[0].Tag as Klassen.Job;
+            var kopie = original.Clone();
             // This uses the same id format as new jobs: 32 upper-case hex digits with no dashes.
-            neueJobbo.Guid = Guid.NewGuid().ToString().ToUpper().Replace("-", string.Empty);
+            kopie.Guid = Guid.NewGuid().ToString().ToUpper().Replace("-", string.Empty);
             var s = settings.Sprache == Klassen.Sprachen.Deutsch ? "Kopie von " : "Copy of ";
-            neueJobbo.Bezeichnung = s + jobbo.Bezeichnung;
-            JobInListeEintragen(neueJobbo);
+            kopie.Bezeichnung = s + original.Bezeichnung;
+            JobInListeEintragen(kopie);
             // JobInListeEintragen has just selected the copy, so the editor opens on the copy and
             // not on the original.
             buttonÄndern_Click(null, null);
@@ -333,20 +333,20 @@ namespace SyncIt.Formulare
             this.listViewJobs.Focus();
             foreach (ListViewItem listViewItem in this.listViewJobs.Items)
             {
-                var jobbo = listViewItem.Tag as Klassen.Job;
+                var job = listViewItem.Tag as Klassen.Job;
 
                 // A job is invalid when either folder is missing. It is struck out and unchecked,
                 // and unchecking raises listViewJobs_ItemCheck, which also sets Aktiv to false. A
                 // job that becomes valid again gets regular font but is not rechecked.
-                if (!Directory.Exists(jobbo.Quelle) || !Directory.Exists(jobbo.Ziel))
+                if (!Directory.Exists(job.Quelle) || !Directory.Exists(job.Ziel))
                 {
-                    jobbo.Ungueltig = true;
+                    job.Ungueltig = true;
                     listViewItem.Checked = false;
                     listViewItem.Font = new Font(listViewItem.Font, FontStyle.Strikeout);
                 }
                 else
                 {
-                    jobbo.Ungueltig = false;
+                    job.Ungueltig = false;
                     listViewItem.Font = new Font(listViewItem.Font, FontStyle.Regular);
                 }
             }
@@ -371,8 +371,8 @@ namespace SyncIt.Formulare
         private void ListViewJobs_DragDrop(object sender, DragEventArgs e)
         {
             var point = this.listViewJobs.PointToClient(new Point(e.X, e.Y));
-            var infoile = this.listViewJobs.HitTest(point);
-            if (infoile.Item != null)
+            var treffer = this.listViewJobs.HitTest(point);
+            if (treffer.Item != null)
             {
                 // The index is read after the dragged item is removed, so the item always lands
                 // just before the drop target. Example: dragging item 1 onto item 4 puts it at
@@ -380,10 +380,10 @@ namespace SyncIt.Formulare
                 // onto itself, the item stays where it is.
                 var draggedItem = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
                 var newItem = draggedItem.Clone() as ListViewItem;
-                if (newItem != null && draggedItem != infoile.Item)
+                if (newItem != null && draggedItem != treffer.Item)
                 {
                     draggedItem.Remove();
-                    this.listViewJobs.Items.Insert(infoile.Item.Index, newItem);
+                    this.listViewJobs.Items.Insert(treffer.Item.Index, newItem);
                 }
             }
         }
@@ -433,7 +433,7 @@ namespace SyncIt.Formulare
 
             if (aktionInfo != null)
             {
-                var vadda = aktionInfo.Quelle;
+                var pfad = aktionInfo.Quelle;
                 // Checking or unchecking a folder entry applies to every entry whose source path
                 // lies below the folder's path; a sibling whose name merely starts the same is not.
                 if (aktionInfo.BinOrdner)
@@ -441,7 +441,7 @@ namespace SyncIt.Formulare
                     foreach (ListViewItem listViewItem in this.listViewErgebnisse.Items)
                     {
                         var info = listViewItem.Tag as Klassen.AktionInfo;
-                        if (info != aktionInfo && info.Quelle.StartsWith(vadda + Path.DirectorySeparatorChar))
+                        if (info != aktionInfo && info.Quelle.StartsWith(pfad + Path.DirectorySeparatorChar))
                         {
                             listViewItem.Checked = check;
                             listViewItem.BackColor = check ? Color.White : Color.LightPink;
@@ -453,10 +453,10 @@ namespace SyncIt.Formulare
                     // Checking a file also checks the chain of parent folder entries above it, so
                     // those folders are created first. Unchecking a file leaves the folders as
                     // they are.
-                    var ergaenzung = new FileInfo(vadda).DirectoryName;
+                    var ordner = new FileInfo(pfad).DirectoryName;
                     if (check)
                     {
-                        this.Selektioniere(ergaenzung, check);
+                        this.Selektioniere(ordner, check);
                     }
                 }
             }
@@ -469,29 +469,29 @@ namespace SyncIt.Formulare
         /// <summary>
         /// Recursively selects/deselects items: parent folders follow checked children.
         /// </summary>
-        private void Selektioniere(string vadda, bool fuck)
+        private void Selektioniere(string ordner, bool check)
         {
             // This walks up one folder level per call and stops at the first level with no folder
             // entry in the list. Example: for "C:\Q\a\b" it checks "C:\Q\a\b", then "C:\Q\a", and
             // stops when "C:\Q" has no entry.
-            var gemeint = false;
+            var gefunden = false;
             foreach (ListViewItem listViewItem in this.listViewErgebnisse.Items)
             {
                 var info = listViewItem.Tag as Klassen.AktionInfo;
 
-                if (info.BinOrdner && info.Quelle == vadda)
+                if (info.BinOrdner && info.Quelle == ordner)
                 {
-                    listViewItem.Checked = fuck;
-                    listViewItem.BackColor = fuck ? Color.White : Color.LightPink;
-                    vadda = new FileInfo(info.Quelle).DirectoryName;
-                    gemeint = true;
+                    listViewItem.Checked = check;
+                    listViewItem.BackColor = check ? Color.White : Color.LightPink;
+                    ordner = new FileInfo(info.Quelle).DirectoryName;
+                    gefunden = true;
                     break;
                 }
             }
 
-            if (gemeint)
+            if (gefunden)
             {
-                this.Selektioniere(vadda, fuck);
+                this.Selektioniere(ordner, check);
             }
         }
         
@@ -1135,7 +1135,7 @@ namespace SyncIt.Formulare
                 return;
             }
 
-            var jobbo = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
+            var job = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
 
             this.jobMenu.Items[10].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index > 0;
             this.jobMenu.Items[11].Enabled = this.listViewJobs.SelectedItems.Count == 1 && this.listViewJobs.SelectedItems[0].Index > 0;
@@ -1146,7 +1146,7 @@ namespace SyncIt.Formulare
             this.jobMenu.Items[1].Enabled = true; // run
 
             // Invalid jobs can still be edited, copied or moved, but not previewed or run.
-            if (jobbo != null && jobbo.Ungueltig)
+            if (job != null && job.Ungueltig)
             {
                 this.jobMenu.Items[0].Enabled = false; // preview
                 this.jobMenu.Items[1].Enabled = false; // run
@@ -1164,23 +1164,23 @@ namespace SyncIt.Formulare
                 return;
             }
 
-            var jobbo = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
+            var job = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
 
-            if (jobbo == null)
+            if (job == null)
             {
                 return;
             }
 
-            if (!File.Exists(jobbo.ProtokollDatei))
+            if (!File.Exists(job.ProtokollDatei))
             {
-                jobbo.ProtokollStart(this.settings.Sprache);
-                jobbo.ProtokollEnde();
+                job.ProtokollStart(this.settings.Sprache);
+                job.ProtokollEnde();
                 MessageBox.Show(this.texte.NixProtokoll, " SyncIt", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
 
             // Process.Start on a file path opens it with the program associated with its type.
-            System.Diagnostics.Process.Start(jobbo.ProtokollDatei);
+            System.Diagnostics.Process.Start(job.ProtokollDatei);
         }
 
         /// <summary>
@@ -1508,13 +1508,13 @@ namespace SyncIt.Formulare
             foreach (ListViewItem item in this.ausfuehrenListview)
             {
                 var aktionInfo = item.Tag as Klassen.AktionInfo;
-                var jobbo = aktionInfo.Job;
-                if (!this.jobsAusVorschau.Contains(jobbo))
+                var job = aktionInfo.Job;
+                if (!this.jobsAusVorschau.Contains(job))
                 {
-                    this.jobsAusVorschau.Add(jobbo);
-                    jobbo.Vorschau = false;
-                    jobbo.Texte = this.texte;
-                    jobbo.ProtokollStart(this.settings.Sprache);
+                    this.jobsAusVorschau.Add(job);
+                    job.Vorschau = false;
+                    job.Texte = this.texte;
+                    job.ProtokollStart(this.settings.Sprache);
                 }
             }
 
@@ -1670,25 +1670,25 @@ namespace SyncIt.Formulare
         {
             if (this.listViewJobs.SelectedItems.Count == 1)
             {
-                var jobbo = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
-                var jobb = new FormJob(jobbo, this.settings.Sprache);
+                var job = this.listViewJobs.SelectedItems[0].Tag as Klassen.Job;
+                var formJob = new FormJob(job, this.settings.Sprache);
                 // The dialog hands back a job object that replaces the item's Tag. The folder
                 // check is repeated because the edit may have changed either path.
-                if (jobb.ShowDialog() == DialogResult.OK)
+                if (formJob.ShowDialog() == DialogResult.OK)
                 {
-                    jobbo = jobb.Job;
-                    this.listViewJobs.SelectedItems[0].Tag = jobbo;
-                    this.listViewJobs.SelectedItems[0].SubItems[0].Text = jobbo.Bezeichnung;
+                    job = formJob.Job;
+                    this.listViewJobs.SelectedItems[0].Tag = job;
+                    this.listViewJobs.SelectedItems[0].SubItems[0].Text = job.Bezeichnung;
                     this.listViewJobs.SelectedItems[0].Font = new Font(this.listViewJobs.SelectedItems[0].Font, FontStyle.Regular);
-                    jobbo.Ungueltig = false;
+                    job.Ungueltig = false;
 
-                    if (!Directory.Exists(jobbo.Quelle) || !Directory.Exists(jobbo.Ziel))
+                    if (!Directory.Exists(job.Quelle) || !Directory.Exists(job.Ziel))
                     {
-                        jobbo.Ungueltig = true;
+                        job.Ungueltig = true;
                         this.listViewJobs.SelectedItems[0].Font = new Font(this.listViewJobs.SelectedItems[0].Font, FontStyle.Strikeout);
                     }
 
-                    this.listViewJobs.SelectedItems[0].ToolTipText = jobbo.TooltipErzeugen(this.settings.Sprache, this.texte);
+                    this.listViewJobs.SelectedItems[0].ToolTipText = job.TooltipErzeugen(this.settings.Sprache, this.texte);
                     this.ButtonsChecken();
                     this.keineTaste = true;
                 }
@@ -1718,16 +1718,16 @@ namespace SyncIt.Formulare
         /// <summary>
         /// Returns the appropriate confirmation delete message in the current language.
         /// </summary>
-        private string LoeschenText(string jobbo)
+        private string LoeschenText(string bezeichnung)
         {
             switch (this.settings.Sprache)
             {
                 case Klassen.Sprachen.Deutsch:
-                    return jobbo + " löschen?";
+                    return bezeichnung + " löschen?";
                 case Klassen.Sprachen.English:
-                    return "Delete " + jobbo + "?";                
+                    return "Delete " + bezeichnung + "?";                
                 default:
-                    return "Delete " + jobbo + "?";                
+                    return "Delete " + bezeichnung + "?";                
             }
         }
 
@@ -1740,18 +1740,18 @@ namespace SyncIt.Formulare
             if (!this.noCheck && e.Item != null)
             {
                 e.Item.Font = new Font(e.Item.Font, FontStyle.Regular);
-                var jobbo = e.Item.Tag as Klassen.Job;
+                var job = e.Item.Tag as Klassen.Job;
                 // The checkbox is the job's stored Aktiv state.
-                jobbo.Aktiv = e.Item.Checked;
-                jobbo.Ungueltig = false;
+                job.Aktiv = e.Item.Checked;
+                job.Ungueltig = false;
                 // Unchecking here raises this handler once more. That nested call finds the
                 // folders still missing and sets Checked to false again, which raises no further
                 // event.
-                if (!Directory.Exists(jobbo.Quelle) || !Directory.Exists(jobbo.Ziel))
+                if (!Directory.Exists(job.Quelle) || !Directory.Exists(job.Ziel))
                 {
                     e.Item.Checked = false;
                     e.Item.Font = new Font(e.Item.Font, FontStyle.Strikeout);
-                    jobbo.Ungueltig = true;
+                    job.Ungueltig = true;
                 }
             }
 
@@ -1784,30 +1784,30 @@ namespace SyncIt.Formulare
         /// Cleans the job and adds it to the list with proper state.
         /// Validates source and target folders; marks invalid jobs with strikeout and unchecks them.
         /// </summary>
-        private void JobInListeEintragen(Klassen.Job jobbo)
+        private void JobInListeEintragen(Klassen.Job job)
         {
             // clean job
-            jobbo.Saeubern();
+            job.Saeubern();
 
-            var aufbDasMaul = new ListViewItem(jobbo.Bezeichnung) { Tag = jobbo };
+            var eintrag = new ListViewItem(job.Bezeichnung) { Tag = job };
             // Under the guard, an invalid job is shown unchecked while its loaded Aktiv value
             // stays as it was.
             this.noCheck = true;
-            this.listViewJobs.Items.Add(aufbDasMaul);
-            aufbDasMaul.EnsureVisible();
-            aufbDasMaul.Checked = jobbo.Aktiv;
-            aufbDasMaul.ToolTipText = jobbo.TooltipErzeugen(this.settings.Sprache, this.texte);
+            this.listViewJobs.Items.Add(eintrag);
+            eintrag.EnsureVisible();
+            eintrag.Checked = job.Aktiv;
+            eintrag.ToolTipText = job.TooltipErzeugen(this.settings.Sprache, this.texte);
 
-            if (!Directory.Exists(jobbo.Quelle) || !Directory.Exists(jobbo.Ziel))
+            if (!Directory.Exists(job.Quelle) || !Directory.Exists(job.Ziel))
             {
-                aufbDasMaul.Checked = false;
-                aufbDasMaul.Font = new Font(aufbDasMaul.Font, FontStyle.Strikeout);
-                jobbo.Ungueltig = true;
+                eintrag.Checked = false;
+                eintrag.Font = new Font(eintrag.Font, FontStyle.Strikeout);
+                job.Ungueltig = true;
             }
 
             // MultiSelect is off, so the last added job ends up as the only selected item. The
             // copy and new-job commands then edit exactly that item.
-            aufbDasMaul.Selected = true;
+            eintrag.Selected = true;
             this.noCheck = false;
         }
 
@@ -2189,9 +2189,9 @@ namespace SyncIt.Formulare
 
             this.ButtonsChecken();
             // Only the jobs that had actions in this run get their logs closed.
-            foreach (var jobb in this.jobsAusVorschau)
+            foreach (var job in this.jobsAusVorschau)
             {
-                jobb.ProtokollEnde();
+                job.ProtokollEnde();
             }
 
             this.AnzeigeSetzen(this.issNurVorschau);
@@ -2257,9 +2257,9 @@ namespace SyncIt.Formulare
             }
 
             this.ButtonsChecken();
-            foreach (var jobb in this.jobs)
+            foreach (var job in this.jobs)
             {
-                jobb.ProtokollEnde();
+                job.ProtokollEnde();
             }
 
             this.AnzahlNeuBerechnen();
@@ -2308,7 +2308,7 @@ namespace SyncIt.Formulare
         /// </summary>
         private void BackgroundWorkerAusfuehrenDoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            foreach (Klassen.Job jobb in this.jobs)
+            foreach (Klassen.Job original in this.jobs)
             {
                 if (this.backgroundWorkerAusfuehren != null && this.backgroundWorkerAusfuehren.CancellationPending)
                 {
@@ -2319,7 +2319,7 @@ namespace SyncIt.Formulare
                 // and the clone keeps that swap off the job shown in the list and saved on close.
                 // Vorschau and Texte are set by JobVorbereiten before this point, so the clone
                 // carries them.
-                this.job = jobb.Clone();
+                this.job = original.Clone();
                 this.job.Richtung = this.texte.LinksNachRechts;
                 this.job.RichtungsArt = Klassen.Richtung.QuelleInZiel;
 
@@ -2338,16 +2338,16 @@ namespace SyncIt.Formulare
                     System.Threading.Thread.Sleep(380);
                     this.job.RichtungsArt = Klassen.Richtung.ZielInQuelle;
                     this.job.Richtung = this.texte.RechtsNachLinks;
-                    var mal = this.job.Ziel;
+                    var tausch = this.job.Ziel;
                     this.job.Ziel = this.job.Quelle;
-                    this.job.Quelle = mal;
+                    this.job.Quelle = tausch;
                     this.quellOrdner = this.job.Quelle;
                     this.zielOrdner = this.job.Ziel;
                     this.OrdnerVerarbeiten(this.quellOrdner);
                     this.job.RichtungsArt = Klassen.Richtung.QuelleInZiel;
-                    mal = this.job.Ziel;
+                    tausch = this.job.Ziel;
                     this.job.Ziel = this.job.Quelle;
-                    this.job.Quelle = mal;
+                    this.job.Quelle = tausch;
                 }
             }
         }
@@ -2604,13 +2604,11 @@ namespace SyncIt.Formulare
                     }
                 }
 
-                string folderPath;
                 // Subfolders are walked before the files of the current folder, depth first.
-                foreach (var folder in Directory.EnumerateDirectories(quellordner)) { folderPath = folder; this.OrdnerVerarbeiten(folderPath); }
+                foreach (var folder in Directory.EnumerateDirectories(quellordner)) { this.OrdnerVerarbeiten(folder); }
 
                 // Files
-                string displayPath;
-                foreach (var file in Directory.EnumerateFiles(quellordner)) { displayPath = file; this.backgroundWorkerAusfuehren.ReportProgress(Progress_LabelRefresh, displayPath); this.DateiVerarbeiten(displayPath); }
+                foreach (var file in Directory.EnumerateFiles(quellordner)) { this.backgroundWorkerAusfuehren.ReportProgress(Progress_LabelRefresh, file); this.DateiVerarbeiten(file); }
             }
             catch (Exception ex)
             {
@@ -2857,11 +2855,11 @@ namespace SyncIt.Formulare
         private void knopfSelect_Click(object sender, EventArgs e)
         {
             this.listViewErgebnisse.Focus();
-            var vadda = new Point(this.Left + this.knopfSelect.Left + 8, this.Top + this.knopfSelect.Top + 60);
-            this.retryMenu.Show(vadda);
+            var position = new Point(this.Left + this.knopfSelect.Left + 8, this.Top + this.knopfSelect.Top + 60);
+            this.retryMenu.Show(position);
             // The pointer moves just inside the menu so it rests over the menu that has just
             // opened.
-            SetCursorPos(vadda.X + 5, vadda.Y + 5);
+            SetCursorPos(position.X + 5, position.Y + 5);
         }
 
         protected override void Dispose(bool disposing)
