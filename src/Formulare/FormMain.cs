@@ -40,7 +40,7 @@ namespace SyncIt.Formulare
         /// report to backgroundWorkerAuswahl.
         /// </summary>
         private bool ausfuehrenAusVorschauLaeuft;
-        private bool issNurVorschau;
+        private bool nurVorschau;
         private List<Klassen.Job> jobsAusVorschau;
         private List<ListViewItem> ausfuehrenListview;
         /// <summary>
@@ -138,9 +138,9 @@ namespace SyncIt.Formulare
             // form is still invisible, so it stores nothing either.
             this.Move += MainForm_Move;
             this.MainForm_Resize(null, null);
-            knopfHilfe.Click += KnopfInfo_Click;
+            knopfHilfe.Click += KnopfHilfe_Click;
             knopfSprache.Click += SpracheGeaendert;
-            knopfInfo.Click += KnopfUpdate_Click;
+            knopfInfo.Click += KnopfInfo_Click;
             knopfNeu.Click += buttonNeu_Click;
             knopfLoeschen.Click += buttonLoeschen_Click;
             knopfKopieren.Click += KnopfKopieren_Click;
@@ -258,14 +258,14 @@ namespace SyncIt.Formulare
 
             // A new selector is built each time so it reflects the current settings.
             this.spaltenauswahl = new Steuerelemente.Spaltenauswahl(this.settings) { Anchor = AnchorStyles.Top | AnchorStyles.Right };
-            this.spaltenauswahl.Sloten += this.Spaltenauswahl_Sloten;
+            this.spaltenauswahl.SpaltenGeaendert += this.Spaltenauswahl_SpaltenGeaendert;
             this.Controls.Add(this.spaltenauswahl);
         }
 
         /// <summary>
         /// Updates the results view when column selector changes.
         /// </summary>
-        private void Spaltenauswahl_Sloten()
+        private void Spaltenauswahl_SpaltenGeaendert()
         {
             // Column widths are worked out again from the visibility flags the selector has just
             // changed.
@@ -296,7 +296,7 @@ namespace SyncIt.Formulare
 
             if (e?.KeyCode == Keys.I)
             {
-                this.KnopfUpdate_Click(null, null);
+                this.KnopfInfo_Click(null, null);
             }
 
             if (e?.KeyCode == Keys.F5)
@@ -318,7 +318,7 @@ namespace SyncIt.Formulare
         /// <summary>
         /// Handles the Help button click. Opens the help form.
         /// </summary>
-        private void KnopfInfo_Click(object sender, EventArgs e)
+        private void KnopfHilfe_Click(object sender, EventArgs e)
         {
             listViewJobs.Focus();
             new FormHilfe(this.settings, texte).Show(this);
@@ -540,7 +540,7 @@ namespace SyncIt.Formulare
         /// <summary>
         /// Handles the Info button click. Opens the version info form.
         /// </summary>
-        private void KnopfUpdate_Click(object sender, EventArgs e)
+        private void KnopfInfo_Click(object sender, EventArgs e)
         {
             this.listViewJobs.Focus();
             new FormInfo(this.settings, this.texte).ShowDialog();
@@ -1239,9 +1239,9 @@ namespace SyncIt.Formulare
 
                     info.Aktion = erzeugen ? Klassen.Aktionen.FehlerDateiErzeugen : Klassen.Aktionen.FehlerDateiKopieren;
                     info.Ausgefuehrt = false;
-                    // IssEinfachWech makes BackgroundWorkerAuswahlDoWork blank the source date and
+                    // QuelleFehlt makes BackgroundWorkerAuswahlDoWork blank the source date and
                     // size columns of a source file that has gone missing.
-                    info.IssEinfachWech = true;
+                    info.QuelleFehlt = true;
                     Klassen.Dateioperationen.Protokolliere(info.Job, false, info.Job.Texte.NichtErzeugt, info.Quelldatum, info.Job.Richtung, info.Fehler, string.Empty);
                     this.ergebnisAnzahl.Fehler++;
                     worker.ReportProgress(Progress_DateiFortschritt, 100);
@@ -1441,7 +1441,7 @@ namespace SyncIt.Formulare
             this.knopfAuswahl.Text = this.settings.Sprache == Klassen.Sprachen.Deutsch ? "Abbruch" : "Abort";
 
             this.ausfuehrenAusVorschauLaeuft = true;
-            this.issNurVorschau = false;
+            this.nurVorschau = false;
             this.labelFortschrittDatei.Text = string.Empty;
             this.labelFortschrittGesamt.Text = "0";
             this.fortschrittGesamt.Value = 0;
@@ -1593,7 +1593,7 @@ namespace SyncIt.Formulare
                 }
             }
 
-            this.AnzeigeSetzen(this.issNurVorschau);
+            this.AnzeigeSetzen(this.nurVorschau);
         }
 
         /// <summary>
@@ -1817,8 +1817,8 @@ namespace SyncIt.Formulare
         /// </summary>
         private void ButtonsChecken()
         {
-            // While a worker runs, the states set by DoItBaby or buttonAuswahl_Click stay
-            // untouched until the completion handler.
+            // While a worker runs, the states set by SynchronisierungStarten or buttonAuswahl_Click
+            // stay untouched until the completion handler.
             if (this.LaeuftEinWorker())
             {
                 return;
@@ -1865,22 +1865,22 @@ namespace SyncIt.Formulare
                     return this.texte.BenutzerAbbruch;
                 case Klassen.Aktionen.DateiErzeugt:
                 case Klassen.Aktionen.OrdnerErzeugt:
-                    return this.issNurVorschau ? this.texte.Erzeugen : this.texte.Erzeugt;
+                    return this.nurVorschau ? this.texte.Erzeugen : this.texte.Erzeugt;
                 case Klassen.Aktionen.FehlerDateiErzeugen:
                 case Klassen.Aktionen.FehlerOrdnerErzeugen:
                     return this.texte.Nicht + this.ErsterBuchstabeKlein(this.texte.Erzeugt);
                 case Klassen.Aktionen.DateiGeloescht:
                 case Klassen.Aktionen.OrdnerGeloescht:
-                    return this.issNurVorschau ? this.texte.Loeschen : this.texte.Geloescht;
+                    return this.nurVorschau ? this.texte.Loeschen : this.texte.Geloescht;
                 case Klassen.Aktionen.FehlerDateiLoeschen:
                 case Klassen.Aktionen.FehlerOrdnerLoeschen:
                     return this.texte.Nicht + this.ErsterBuchstabeKlein(this.texte.Geloescht);
                 case Klassen.Aktionen.DateiKopiert:
-                    return this.issNurVorschau ? this.texte.Aktualisieren : this.texte.Aktualisiert;
+                    return this.nurVorschau ? this.texte.Aktualisieren : this.texte.Aktualisiert;
                 case Klassen.Aktionen.FehlerDateiKopieren:
                     return this.texte.Nicht + this.ErsterBuchstabeKlein(this.texte.Aktualisiert);
                 case Klassen.Aktionen.DateiTouch:
-                    return this.issNurVorschau ? this.texte.Touch : this.texte.Touched;
+                    return this.nurVorschau ? this.texte.Touch : this.texte.Touched;
                 case Klassen.Aktionen.FehlerDateiTouch:
                     return this.texte.Nicht + this.ErsterBuchstabeKlein(this.texte.Touched);
                 case Klassen.Aktionen.FehlerOrdnerZugriff:
@@ -1965,13 +1965,13 @@ namespace SyncIt.Formulare
             // In a preview an entry starts checked unless its source size text is "0". The only
             // exception is a new file, which is checked even when empty. Unchecked entries are
             // shown pink. After a run every entry is an outcome and counts, so it stays checked.
-            var listViewItem = new ListViewItem(this.AktionsText(info.Aktion)) { Checked = !this.issNurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0", Tag = info, Name = info.Quelle ?? info.Ziel, BackColor = !this.issNurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0" ? Color.White : Color.LightPink };
+            var listViewItem = new ListViewItem(this.AktionsText(info.Aktion)) { Checked = !this.nurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0", Tag = info, Name = info.Quelle ?? info.Ziel, BackColor = !this.nurVorschau || info.Aktion == Klassen.Aktionen.DateiErzeugt || info.Quellgroesse?.Trim() != "0" ? Color.White : Color.LightPink };
 
             if (info.Aktion == Klassen.Aktionen.DateiKopiert)
             {
                 // A zero-size update starts unchecked in a preview, so the update counter raised
                 // during the preview scan is lowered again to match what is checked.
-                if (this.issNurVorschau && info.Quellgroesse?.Trim() == "0")
+                if (this.nurVorschau && info.Quellgroesse?.Trim() == "0")
                 {
                     this.ergebnisAnzahl.Kopiert--;
                 }
@@ -2194,7 +2194,7 @@ namespace SyncIt.Formulare
                 job.ProtokollEnde();
             }
 
-            this.AnzeigeSetzen(this.issNurVorschau);
+            this.AnzeigeSetzen(this.nurVorschau);
 
             this.listViewErgebnisse.Focus();
         }
@@ -2204,9 +2204,9 @@ namespace SyncIt.Formulare
         /// Re-enables UI controls, updates the results list with failed operations at the top,
         /// finalizes protocols, and recalculates statistics.
         /// </summary>
-        private void BackgroundWorkerAusfuehrenRunWorkerAusfuehrenCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        private void BackgroundWorkerAusfuehrenRunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            this.AnzeigeSetzen(this.issNurVorschau);
+            this.AnzeigeSetzen(this.nurVorschau);
 
             this.knopfProtokoll.Enabled = true;
             this.knopfStart.Enabled = true;
@@ -2243,7 +2243,7 @@ namespace SyncIt.Formulare
             this.listViewErgebnisse.EndUpdate();
 
             this.KnoeppeSchalten();
-            if (this.issNurVorschau)
+            if (this.nurVorschau)
             {
                 this.knopfVorschau.Text = this.settings.Sprache == Klassen.Sprachen.Deutsch ? "Vorschau" : "Preview";
                 this.knopfStart.Enabled = false;
@@ -2291,7 +2291,7 @@ namespace SyncIt.Formulare
                     listViewItem.ForeColor = Color.Red;
                     listViewItem.ToolTipText = string.IsNullOrEmpty(info.Fehler) ? "Nix drinne ..." : info.Fehler;
 
-                    if (info.IssEinfachWech)
+                    if (info.QuelleFehlt)
                     {
                         listViewItem.SubItems[2].Text = "-";
                         listViewItem.SubItems[4].Text = "-";
@@ -2357,14 +2357,14 @@ namespace SyncIt.Formulare
         /// </summary>
         private void buttonVorschau_Click(object sender, EventArgs e)
         {
-            if (this.issNurVorschau && this.knopfVorschau.Tag != null)
+            if (this.nurVorschau && this.knopfVorschau.Tag != null)
             {
                 this.backgroundWorkerAusfuehren.CancelAsync();
                 return;
             }
 
             this.listViewErgebnisse.Focus();
-            this.DoItBaby(true, sender);
+            this.SynchronisierungStarten(true, sender);
         }
 
         /// <summary>
@@ -2379,7 +2379,7 @@ namespace SyncIt.Formulare
             }
 
             this.listViewErgebnisse.Focus();
-            this.DoItBaby(false, sender);
+            this.SynchronisierungStarten(false, sender);
         }
                                    
         /// <summary>
@@ -2388,9 +2388,9 @@ namespace SyncIt.Formulare
         /// </summary>
         /// <param name="vorschau">True for preview mode, false for full execution.</param>
         /// <param name="sender">The button that triggered this operation.</param>
-        private void DoItBaby(bool vorschau, object sender)
+        private void SynchronisierungStarten(bool vorschau, object sender)
         {
-            this.issNurVorschau = vorschau;
+            this.nurVorschau = vorschau;
 
             this.knopfSprache.Enabled = false;
             this.knopfProtokoll.Enabled = false;
@@ -2449,7 +2449,7 @@ namespace SyncIt.Formulare
             this.backgroundWorkerAusfuehren?.Dispose();
             this.backgroundWorkerAusfuehren = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             this.backgroundWorkerAusfuehren.DoWork += this.BackgroundWorkerAusfuehrenDoWork;
-            this.backgroundWorkerAusfuehren.RunWorkerCompleted += this.BackgroundWorkerAusfuehrenRunWorkerAusfuehrenCompleted;
+            this.backgroundWorkerAusfuehren.RunWorkerCompleted += this.BackgroundWorkerAusfuehrenRunWorkerCompleted;
             if (!vorschau)
             {
                 this.backgroundWorkerAusfuehren.ProgressChanged += this.BackgroundWorkerAusfuehrenProgressChanged;
@@ -2575,7 +2575,7 @@ namespace SyncIt.Formulare
 
                     // In preview the folder is only listed; the walk below still goes into it so
                     // its files appear as new.
-                    if (!this.issNurVorschau)
+                    if (!this.nurVorschau)
                     {
                         Klassen.Dateioperationen.OrdnerErzeugen(aktionInfo, this.ergebnisAnzahl);
                     }

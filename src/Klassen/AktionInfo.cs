@@ -29,7 +29,7 @@ namespace SyncIt.Klassen
 
         public bool BinOrdner { get; set; }
 
-        public bool IssEinfachWech { get; set; }
+        public bool QuelleFehlt { get; set; }
 
         public bool IstFehlerhaft()
         {

@@ -7,11 +7,11 @@ namespace SyncIt.Steuerelemente
     {
         private readonly Settings einstellungen;
 
-        public event Action Sloten;
+        public event Action SpaltenGeaendert;
 
         /// <summary>
         /// Loads the five column flags into the boxes before the handlers are attached, so the
-        /// initial load neither writes back nor raises Sloten.
+        /// initial load neither writes back nor raises SpaltenGeaendert.
         /// </summary>
         public Spaltenauswahl(Settings settings)
         {
@@ -33,7 +33,7 @@ namespace SyncIt.Steuerelemente
 
         /// <summary>
         /// Any single toggle writes all five flags back to the shared settings object, then raises
-        /// Sloten.
+        /// SpaltenGeaendert.
         /// </summary>
         private void Check_Changed(object? sender, EventArgs e)
         {
@@ -42,14 +42,15 @@ namespace SyncIt.Steuerelemente
             einstellungen.ZeigeZieldatum = checkZieldatum.Checked;
             einstellungen.ZeigeQuellgroesse = checkQuellgroesse.Checked;
             einstellungen.ZeigeZielgroesse = checkZielgroesse.Checked;
-            // Sloten is invoked directly, so a handler must be attached before the panel is shown.
-            Sloten.Invoke();
+            // SpaltenGeaendert is invoked directly, so a handler must be attached before the panel
+            // is shown.
+            SpaltenGeaendert.Invoke();
         }
 
         private void KnopfX_Click(object? sender, EventArgs e)
         {
             Visible = false;
-            Sloten.Invoke();
+            SpaltenGeaendert.Invoke();
         }
 
         public void SpracheSetzen()
