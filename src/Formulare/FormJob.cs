@@ -101,10 +101,10 @@ namespace SyncIt.Formulare
 
       SpracheSetzen(sprache);
 
-      // Checkbox einsEins Events abonnieren
+      // Checkbox Daylight Events abonnieren
       textBoxSekunden.KeyPress += textBoxSekunden_KeyPress;
       textBoxSekunden.LostFocus += textBoxSekunden_LostFocus;
-      checkBoxDaylight.CheckedChanged += checkBoxEinsEins_CheckedChanged;
+      checkBoxDaylight.CheckedChanged += checkBoxDaylight_CheckedChanged;
       checkGroesse.CheckedChanged += CheckGroesse_CheckedChanged;
 
       // Datenfilterung Events abonnieren
@@ -344,15 +344,15 @@ namespace SyncIt.Formulare
         userState = userState.Replace(marker, string.Empty);
       }
       // The report format is "parent@child", where both parts are full paths.
-      var progr = userState.Split('@');
-      var root = progr[0];
-      var folder = progr[1];
+      var teile = userState.Split('@');
+      var root = teile[0];
+      var folder = teile[1];
       // Find matches on the node key, which is the full folder path. The node is filled only when
       // exactly one match exists.
-      var nullen = treeView.Nodes.Find(root, true);
-      if (nullen.Length == 1)
+      var treffer = treeView.Nodes.Find(root, true);
+      if (treffer.Length == 1)
       {
-        var knotenWurzel = nullen[0];
+        var knotenWurzel = treffer[0];
         knotenWurzel.Checked = wurzel.Checked;
         // Example: root "C:\Q\" and folder "C:\Q\Bilder" give the text "Bilder". Every remaining
         // backslash is removed as well.
@@ -369,12 +369,12 @@ namespace SyncIt.Formulare
       }
     }
 
-    private bool Eintragen(string ordner)
+    private bool KnotenMarkieren(string ordner)
     {
-      var nullen = treeView.Nodes.Find(ordner, true);
-      if (nullen.Length == 1)
+      var treffer = treeView.Nodes.Find(ordner, true);
+      if (treffer.Length == 1)
       {
-        var knoten = nullen[0];
+        var knoten = treffer[0];
         knoten.Checked = false;
         knoten.NodeFont = new Font(treeView.Font, FontStyle.Strikeout);
         knoten.EnsureVisible();
@@ -415,11 +415,11 @@ namespace SyncIt.Formulare
     {
       var ordner = (string)e.UserState;
       // The folder lies below the loaded levels, so the path has to be loaded down to it first.
-      if (!Eintragen(ordner))
-        SuchHasso(ordner);
+      if (!KnotenMarkieren(ordner))
+        PfadLadenUndMarkieren(ordner);
     }
 
-    private void SuchHasso(string ordner)
+    private void PfadLadenUndMarkieren(string ordner)
     {
       // Example: Quelle "C:\Q\" and ordner "C:\Q\A\B" give "A\B", then segments "A" and "B". These
       // are probed as "C:\Q\A" and "C:\Q\A\B".
@@ -431,9 +431,9 @@ namespace SyncIt.Formulare
       foreach (var p in pfad)
       {
         basis = Path.Combine(basis, p);
-        var nullen = treeView.Nodes.Find(basis, true);
-        if (nullen.Length != 1) continue;
-        node = nullen[0];
+        var treffer = treeView.Nodes.Find(basis, true);
+        if (treffer.Length != 1) continue;
+        node = treffer[0];
         // This only loads nodes that still hold just the placeholder. Nodes already expanded are
         // left as they are.
         if (node.Nodes.Count != 1 || node.Nodes[0].Text != "Njet") continue;
@@ -444,14 +444,14 @@ namespace SyncIt.Formulare
           // Intermediate segments get all their children loaded synchronously, so the walk can
           // continue one level down. The target segment itself only gets a placeholder if it has
           // subfolders.
-          foreach (var ordn in Directory.EnumerateDirectories(basis))
+          foreach (var unterordner in Directory.EnumerateDirectories(basis))
           {
             // This text keeps its leading backslash, e.g. "\B" for "C:\Q\A\B". Worker-added nodes
             // have every backslash stripped. Either way the double backslashes in FullPath are
             // collapsed before use.
-            var child = node.Nodes.Add(ordn, ordn.Replace(basis, string.Empty));
+            var child = node.Nodes.Add(unterordner, unterordner.Replace(basis, string.Empty));
             child.Checked = true;
-            if (UnterordnerVorhanden(ordn)) child.Nodes.Add("Njet", "Njet");
+            if (UnterordnerVorhanden(unterordner)) child.Nodes.Add("Njet", "Njet");
           }
         }
         else if (UnterordnerVorhanden(basis)) node.Nodes.Add("Njet", "Njet");
@@ -499,14 +499,14 @@ namespace SyncIt.Formulare
       }
     }
 
-    private void KnotenEintragen(string warzel)
+    private void KnotenEintragen(string wurzelPfad)
     {
       Thread.Sleep(3);
 
-      if (string.IsNullOrEmpty(warzel)) return;
+      if (string.IsNullOrEmpty(wurzelPfad)) return;
 
-      foreach (var ordner in Directory.EnumerateDirectories(warzel))
-        backgroundWorker.ReportProgress(27, warzel + "@" + ordner + (UnterordnerVorhanden(ordner) ? marker : string.Empty));
+      foreach (var ordner in Directory.EnumerateDirectories(wurzelPfad))
+        backgroundWorker.ReportProgress(27, wurzelPfad + "@" + ordner + (UnterordnerVorhanden(ordner) ? marker : string.Empty));
     }
 
     private void TreeView_BeforeExpand(object sender, TreeViewCancelEventArgs e)
@@ -585,18 +585,18 @@ namespace SyncIt.Formulare
 
     private void HakenSetzenOderNicht(TreeNodeCollection kinder, bool setzen)
     {
-      foreach (TreeNode a in kinder)
+      foreach (TreeNode kind in kinder)
       {
-        var pfad = a.FullPath.Replace(@"\\", @"\");
+        var pfad = kind.FullPath.Replace(@"\\", @"\");
         if (!setzen) AusschlussEintragen(pfad);
         else AusschlussEntfernen(pfad);
-        a.Checked = setzen;
-        a.NodeFont = setzen
+        kind.Checked = setzen;
+        kind.NodeFont = setzen
           ? new Font(treeView.Font, FontStyle.Regular)
           : new Font(treeView.Font, FontStyle.Strikeout);
-        if (backgroundWorker.IsBusy && a.Nodes.Count == 1 && a.Nodes[0].Text == "Njet") return;
+        if (backgroundWorker.IsBusy && kind.Nodes.Count == 1 && kind.Nodes[0].Text == "Njet") return;
         // A placeholder stands for children not loaded yet; they take the state when they arrive.
-        if (a.Nodes.Count != 1 || a.Nodes[0].Text != "Njet") HakenSetzenOderNicht(a.Nodes, setzen);
+        if (kind.Nodes.Count != 1 || kind.Nodes[0].Text != "Njet") HakenSetzenOderNicht(kind.Nodes, setzen);
       }
     }
 
@@ -906,7 +906,7 @@ Daylight saving time consideration");
       }
     }
 
-    private void checkBoxEinsEins_CheckedChanged(object sender, EventArgs e)
+    private void checkBoxDaylight_CheckedChanged(object sender, EventArgs e)
     {
       Job.Daylight = checkBoxDaylight.Checked;
     }
