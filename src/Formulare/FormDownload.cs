@@ -15,7 +15,7 @@ namespace SyncIt.Formulare
     {
         private IContainer components = null;
         private WebClient webClient;
-        private readonly Timer teima;
+        private readonly Timer timer;
         private readonly Settings settings;
         private readonly Texte texte;
         private bool komplettiert;
@@ -157,9 +157,9 @@ namespace SyncIt.Formulare
             this.texte = texten;
             this.KeyUp += this.FormDownload_KeyUp;
             this.knopfStart.Click += this.KnopfStart_Click;
-            this.teima = new Timer { Interval = 200 };
-            this.teima.Tick += this.Teima_Tick;
-            this.teima.Start();
+            this.timer = new Timer { Interval = 200 };
+            this.timer.Tick += this.Timer_Tick;
+            this.timer.Start();
         }
 
         private void KnopfStart_Click(object sender, EventArgs e)
@@ -185,7 +185,7 @@ namespace SyncIt.Formulare
                 // no download after the dialog has closed.
                 if (!this.komplettiert)
                 {
-                    this.teima.Stop();
+                    this.timer.Stop();
                     this.webClient?.CancelAsync();
                 }
 
@@ -194,9 +194,9 @@ namespace SyncIt.Formulare
             }
         }
 
-        private void Teima_Tick(object sender, EventArgs e)
+        private void Timer_Tick(object sender, EventArgs e)
         {
-            this.teima.Stop();
+            this.timer.Stop();
             this.webClient = Updater.WebclientErzeugen(this.settings);
             this.webClient.DownloadProgressChanged += this.WebClient_DownloadProgressChanged;
             this.webClient.DownloadFileCompleted += this.WebClient_DownloadFileCompleted;

@@ -33,7 +33,7 @@ namespace SyncIt.Formulare
       labelVersionen.Text = string.Format(texte.Version, info.VersionServer, info.VersionProgramm);
       knopfAbbruch.Text = texte.Abbruch;
       knopfInstallieren.Text = texte.Installieren;
-      knopfInstallieren.Click += KnopfUdate_Click;
+      knopfInstallieren.Click += KnopfInstallieren_Click;
       knopfAbbruch.Click += KnopfAbbruch_Click;
       KeyUp += FormUpdateInfo_KeyUp;
       // Escape is also handled here, so it cancels the dialog while the browser has focus.
@@ -67,7 +67,7 @@ namespace SyncIt.Formulare
       Close();
     }
 
-    private void KnopfUdate_Click(object sender, EventArgs e)
+    private void KnopfInstallieren_Click(object sender, EventArgs e)
     {
       // The backup runs first. If the copy throws, the download dialog never opens.
       BackupErzeugen();

@@ -262,9 +262,9 @@ namespace SyncIt.Klassen
                     : datum.Year + "-" + datum.Month.ToString("D2") + "-" + datum.Day.ToString("D2") + " " + datum.ToLongTimeString();
         }
 
-        private static string Reverse(string strink)
+        private static string Reverse(string text)
         {
-            char[] charArray = strink.ToCharArray();
+            char[] charArray = text.ToCharArray();
             Array.Reverse(charArray);
             return new string(charArray);
         }

@@ -31,14 +31,14 @@ namespace SyncIt.Klassen
                 return string.Empty;
             }
 
-            StringBuilder encrypted = new();
+            StringBuilder decrypted = new();
 
             foreach (char c in quelle)
             {
-                encrypted.Append(ConstEasy2.IndexOf(c) != -1 ? ConstEasy1[ConstEasy2.IndexOf(c)] : c);
+                decrypted.Append(ConstEasy2.IndexOf(c) != -1 ? ConstEasy1[ConstEasy2.IndexOf(c)] : c);
             }
 
-            return encrypted.ToString();
+            return decrypted.ToString();
         }
     }
 }
