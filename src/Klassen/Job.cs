@@ -341,7 +341,7 @@ namespace SyncIt.Klassen
             if (!Directory.Exists(ProtokollPfad))
             {
                 Directory.CreateDirectory(ProtokollPfad);
-                File.WriteAllText(Path.Combine(ProtokollPfad, "styles.css"), Resources.CeEsEs);
+                File.WriteAllText(Path.Combine(ProtokollPfad, "styles.css"), Resources.styles);
             }
 
             if (Reinigen && File.Exists(ProtokollDatei))

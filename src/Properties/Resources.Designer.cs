@@ -58,9 +58,9 @@ namespace SyncIt.Properties {
         /// <summary>
         ///   Sucht eine lokalisierte Zeichenfolge, die das Stylesheet der HTML-Protokolle (styles.css) enthält.
         /// </summary>
-        internal static string CeEsEs {
+        internal static string styles {
             get {
-                return ResourceManager.GetString("CeEsEs", resourceCulture);
+                return ResourceManager.GetString("styles", resourceCulture);
             }
         }
     }
