@@ -54,8 +54,8 @@ namespace SyncIt.Klassen
         {
             Breite = 1034;
             Hoehe = 578;
-            Links = (Screen.PrimaryScreen!.WorkingArea.Width - 1034) / 2;
-            Oben = (Screen.PrimaryScreen!.WorkingArea.Height - 578) / 2;
+            Links = (Screen.PrimaryScreen!.WorkingArea.Width - Breite) / 2;
+            Oben = (Screen.PrimaryScreen!.WorkingArea.Height - Hoehe) / 2;
             Ansicht = Ansicht.Flach;
             Sprache = Sprachen.Deutsch;
         }
