@@ -51,7 +51,7 @@ namespace SyncIt.Formulare
       this.checkToleranz = new CheckBox();
       this.checkGroesse = new CheckBox();
       this.panel1 = new Panel();
-      this.radioOrdner = new CheckBox();
+      this.checkOrdner = new CheckBox();
       this.treeView = new TreeView();
       this.labelPfeil = new Label();
       this.label1 = new Label();
@@ -375,23 +375,23 @@ namespace SyncIt.Formulare
       // panel1
       // 
       this.panel1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-      this.panel1.Controls.Add(this.radioOrdner);
+      this.panel1.Controls.Add(this.checkOrdner);
       this.panel1.Controls.Add(this.treeView);
       this.panel1.Location = new Point(406, 124);
       this.panel1.Name = "panel1";
       this.panel1.Size = new Size(524, 295);
       this.panel1.TabIndex = 22;
       // 
-      // radioOrdner
+      // checkOrdner
       // 
-      this.radioOrdner.AutoSize = true;
-      this.radioOrdner.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
-      this.radioOrdner.Location = new Point(2, 3);
-      this.radioOrdner.Name = "radioOrdner";
-      this.radioOrdner.Size = new Size(99, 20);
-      this.radioOrdner.TabIndex = 14;
-      this.radioOrdner.Text = "Alle Dateien";
-      this.radioOrdner.UseVisualStyleBackColor = true;
+      this.checkOrdner.AutoSize = true;
+      this.checkOrdner.Font = new Font("Microsoft Sans Serif", 9.75F, FontStyle.Regular, GraphicsUnit.Point, 0);
+      this.checkOrdner.Location = new Point(2, 3);
+      this.checkOrdner.Name = "checkOrdner";
+      this.checkOrdner.Size = new Size(99, 20);
+      this.checkOrdner.TabIndex = 14;
+      this.checkOrdner.Text = "Alle Dateien";
+      this.checkOrdner.UseVisualStyleBackColor = true;
       // 
       // treeView
       // 
@@ -501,7 +501,7 @@ namespace SyncIt.Formulare
     private CheckBox checkToleranz;
     private CheckBox checkGroesse;
     private Panel panel1;
-    private CheckBox radioOrdner;
+    private CheckBox checkOrdner;
     private TreeView treeView;
     private Label labelPfeil;
     private Label label1;

@@ -111,7 +111,7 @@ namespace SyncIt.Formulare
       radioDateiAlle.CheckedChanged += Modus_CheckedChanged;
       radioDateiPositiv.CheckedChanged += Modus_CheckedChanged;
       radioDateiNegativ.CheckedChanged += Modus_CheckedChanged;
-      radioOrdner.CheckedChanged += RadioOrdner_CheckedChanged;
+      checkOrdner.CheckedChanged += CheckOrdner_CheckedChanged;
 
       // Textfilter Events abonnieren
       textBoxDateifilterPositiv.TextChanged += textBoxDateiPositiv_TextChanged;
@@ -144,8 +144,8 @@ namespace SyncIt.Formulare
       radioDateiNegativ.Checked = job.DateiModus == DateiRelevanz.Negativ;
 
       // Ordnerfilter
-      radioOrdner.Checked = Job.UnterordnerModus == OrdnerRelevanz.Auswahl;
-      treeView.Enabled = radioOrdner.Checked;
+      checkOrdner.Checked = Job.UnterordnerModus == OrdnerRelevanz.Auswahl;
+      treeView.Enabled = checkOrdner.Checked;
 
       // Same reason as above: radioDateiAlle starts checked, so the Alle mode raises no event, yet
       // the filter boxes and the OK button still need their state.
@@ -204,10 +204,10 @@ namespace SyncIt.Formulare
       if (!textBoxZiel.Text.EndsWith(@"\")) textBoxZiel.Text += @"\";
     }
 
-    private void RadioOrdner_CheckedChanged(object sender, EventArgs e)
+    private void CheckOrdner_CheckedChanged(object sender, EventArgs e)
     {
-      Job.UnterordnerModus = radioOrdner.Checked ? OrdnerRelevanz.Auswahl : OrdnerRelevanz.Alle;
-      treeView.Enabled = radioOrdner.Checked;
+      Job.UnterordnerModus = checkOrdner.Checked ? OrdnerRelevanz.Auswahl : OrdnerRelevanz.Alle;
+      treeView.Enabled = checkOrdner.Checked;
     }
 
     private void CheckGroesse_CheckedChanged(object sender, EventArgs e)
@@ -386,7 +386,7 @@ namespace SyncIt.Formulare
     private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
       noChecker = false;
-      treeView.Enabled = radioOrdner.Checked;
+      treeView.Enabled = checkOrdner.Checked;
       textBoxQuelle.Enabled = true;
       treeView.Cursor = Cursors.Arrow;
 
@@ -467,7 +467,7 @@ namespace SyncIt.Formulare
     private void BackgroundWorkerAusnahmen_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
       noChecker = false;
-      treeView.Enabled = radioOrdner.Checked;
+      treeView.Enabled = checkOrdner.Checked;
       textBoxQuelle.Enabled = true;
     }
 
@@ -634,7 +634,7 @@ Dateioperationen in eine HTML-Datei zu protokollieren.");
           checkBoxProtokollieren.Text = @"&Protokollieren";
           checkGroesse.Text = @"Nur bei gleicher Dateigröße";
           radioDateiAlle.Text = @"Alle Dateien";
-          radioOrdner.Text = @"Ordnerauswahl";
+          checkOrdner.Text = @"Ordnerauswahl";
           radioSync.Text = @"Synchronisieren";
           radioDateiPositiv.Text = @"Nur diese Typen:";
           radioDateiNegativ.Text = @"Diese Typen nicht:";
@@ -697,7 +697,7 @@ into an HTML file.");
           checkBoxProtokollieren.Text = @"&Log";
           checkGroesse.Text = @"Only with the same file size";
           radioDateiAlle.Text = @"All files";
-          radioOrdner.Text = @"Select folders";
+          checkOrdner.Text = @"Select folders";
           radioDateiPositiv.Text = @"Only these types:";
           radioDateiNegativ.Text = @"Not these types:";
           radioSync.Text = @"Synchronize";
@@ -807,7 +807,7 @@ Daylight saving time consideration");
 
     private void buttonOk_Click(object sender, EventArgs e)
     {
-      Job.UnterordnerModus = radioOrdner.Checked ? OrdnerRelevanz.Auswahl : OrdnerRelevanz.Alle;
+      Job.UnterordnerModus = checkOrdner.Checked ? OrdnerRelevanz.Auswahl : OrdnerRelevanz.Alle;
 
       Job.Saeubern();
       DialogResult = DialogResult.OK;

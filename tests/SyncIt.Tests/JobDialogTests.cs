@@ -131,7 +131,7 @@ namespace SyncIt.Tests
                 quelle.Text = umgebung.Quelle;
                 Ui.Rufe(quelle, "OnLostFocus", EventArgs.Empty);
                 Warte(dialog);
-                Ui.Feld<CheckBox>(dialog, "radioOrdner").Checked = true;
+                Ui.Feld<CheckBox>(dialog, "checkOrdner").Checked = true;
                 var baum = Ui.Feld<TreeView>(dialog, "treeView");
                 var wurzel = baum.Nodes[0];
                 Assert.Equal(2, wurzel.Nodes.Count);

@@ -92,7 +92,7 @@ namespace SyncIt.Tests
                 Ui.Antworte<FormJob>(dialog =>
                 {
                     Ui.Warte(() => Ui.Feld<TextBox>(dialog, "textBoxQuelle").Enabled);
-                    Ui.Feld<CheckBox>(dialog, "radioOrdner").Checked = true;
+                    Ui.Feld<CheckBox>(dialog, "checkOrdner").Checked = true;
                     Ui.Feld<TreeView>(dialog, "treeView").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("sub")).Checked = false;
                     Ui.Feld<Knopf>(dialog, "knopfOk").PerformClick();
                 });
