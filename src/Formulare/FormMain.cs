@@ -180,8 +180,8 @@ namespace SyncIt.Formulare
             var kopie = original.Clone();
             // This uses the same id format as new jobs: 32 upper-case hex digits with no dashes.
             kopie.Guid = Guid.NewGuid().ToString().ToUpper().Replace("-", string.Empty);
-            var s = settings.Sprache == Klassen.Sprachen.Deutsch ? "Kopie von " : "Copy of ";
-            kopie.Bezeichnung = s + original.Bezeichnung;
+            var praefix = settings.Sprache == Klassen.Sprachen.Deutsch ? "Kopie von " : "Copy of ";
+            kopie.Bezeichnung = praefix + original.Bezeichnung;
             JobInListeEintragen(kopie);
             // JobInListeEintragen has just selected the copy, so the editor opens on the copy and
             // not on the original.

@@ -13,9 +13,9 @@ namespace SyncIt.Klassen
         {
             List<Job> liste = new();
 
-            foreach (ListViewItem jo in jobs)
+            foreach (ListViewItem eintrag in jobs)
             {
-                liste.Add(jo.Tag as Job);
+                liste.Add(eintrag.Tag as Job);
             }
 
             settings.Jobs = liste;
